@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using VALRELIO.Portal.Entities;
+using VALRELIO.Portal.Util;
+using VALRELIO.Org.Entities;
+using VALRELIO.Portal.Services;
+using VALRELIO.Runtime.Biz.Service;
+
+namespace VALRELIO.Portal.Biz.Util
+{
+    public class Converter
+    {
+        /// <summary>
+        /// 将对象转换成列表
+        /// </summary>
+        public static List<T> ConvertToList<T>(T[] TArray)
+        {
+            List<T> oList = new List<T>();
+            if (TArray == null || TArray.Length == 0)
+                return oList;
+            foreach (T aValue in TArray)
+            {
+                oList.Add(aValue);
+            }
+            return oList;
+        }
+    }
+}

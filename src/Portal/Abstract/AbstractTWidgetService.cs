@@ -1,0 +1,82 @@
+using System;
+using VALRELIO.Runtime.Core.Loaders;
+using VALRELIO.Portal.Entities;
+using VALRELIO.Runtime.Biz.Service;
+using VALRELIO.Runtime.Biz.Query;
+
+namespace VALRELIO.Portal.Services
+{
+  [Generated]
+  [VALRELIO.Runtime.Core.Loaders.Version("1.0.0.0")]
+  public abstract class AbstractTWidgetService : BaseEntityService<long, TWidget>, ITWidgetService
+  {
+    protected const string METADATA_NAME = "VALRELIO.Portal.TWidget";
+
+    [Generated]
+    protected abstract long AddTWidget(TWidget tWidget);
+    [Generated]
+    protected abstract long EditTWidget(TWidget tWidget);
+    [Generated]
+    protected abstract void DeleteTWidget(long tWidget);
+    [Generated]
+    protected abstract void OperateTWidget(long tWidgetId, string operateType);
+    [Generated]
+    protected abstract TWidget[] GetAllTWidget(Criteria criteria);
+    [Generated]
+    protected abstract TWidget[] GetUseredTWidgets(Criteria criteria);
+    [Generated]
+    protected abstract TWidget GetTWidget(string Tcode);
+
+    protected AbstractTWidgetService(string entityName)
+            : base(entityName)
+    {
+    }
+
+    [Generated]
+    long ITWidgetService.AddTWidget(TWidget tWidget)
+    {
+      long result = this.AddTWidget(tWidget);
+      return result;
+    }
+
+    [Generated]
+    long ITWidgetService.EditTWidget(TWidget tWidget)
+    {
+      long result = this.EditTWidget(tWidget);
+      return result;
+    }
+
+    [Generated]
+    void ITWidgetService.DeleteTWidget(long tWidget)
+    {
+      this.DeleteTWidget(tWidget);
+    }
+
+    [Generated]
+    void ITWidgetService.OperateTWidget(long tWidgetId, string operateType)
+    {
+      this.OperateTWidget(tWidgetId, operateType);
+    }
+
+    [Generated]
+    TWidget[] ITWidgetService.GetAllTWidget(Criteria criteria)
+    {
+      TWidget[] result = this.GetAllTWidget(criteria);
+      return result;
+    }
+
+    [Generated]
+    TWidget[] ITWidgetService.GetUseredTWidgets(Criteria criteria)
+    {
+      TWidget[] result = this.GetUseredTWidgets(criteria);
+      return result;
+    }
+
+    [Generated]
+    TWidget ITWidgetService.GetTWidget(string Tcode)
+    {
+      TWidget result = this.GetTWidget(Tcode);
+      return result;
+    }
+  }
+}

@@ -1,0 +1,72 @@
+namespace VALRELIO.Portal.Services {
+    using VALRELIO.Portal.Biz.DTO;
+    using VALRELIO.Portal.Controllers;
+    using VALRELIO.Portal.Entities;
+    using VALRELIO.Portal.Util;
+    using VALRELIO.Runtime.Biz.Query;
+    using VALRELIO.Runtime.Biz.Service;
+    using VALRELIO.Runtime.Core.Loaders;
+    using VALRELIO.Runtime.DataObject.Entity;
+    [VALRELIO.Runtime.Core.Loaders.Generated()]
+    [VALRELIO.Runtime.Core.Loaders.Version("1.0.0.0")]
+    public abstract class AbstractFrameService : BaseEntityService<long, Frame>, IFrameService, IBaseEntityService<long, Frame> {
+        protected const string METADATA_NAME = "VALRELIO.Portal.Frame";
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        protected abstract Frame[] LoadList(Criteria criteria, int type);
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        protected abstract Frame Load(KeyCriteria<long> keyCriteria);
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        protected abstract Frame Modify(Frame entity);
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        protected abstract bool Delete(Frame entity);
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        protected abstract void ModifyMenu(Frame entity, long menuID);
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        protected abstract void ModifyBanner(Frame entity, long bannerID);
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        protected abstract Frame Copy(Frame entity);
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        protected abstract ModuleMenuItemMappingDTO[] GetMenuItemByModule(long FrameID, long[] Modules);
+        protected AbstractFrameService(string entityName) : 
+                base(entityName) {
+        }
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        Frame[] IFrameService.LoadList(Criteria criteria, int type) {
+            Frame[] retVal = this.LoadList(criteria, type);
+            return retVal;
+        }
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        Frame IFrameService.Load(KeyCriteria<long> keyCriteria) {
+            Frame retVal = this.Load(keyCriteria);
+            return retVal;
+        }
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        Frame IFrameService.Modify(Frame entity) {
+            Frame retVal = this.Modify(entity);
+            return retVal;
+        }
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool IFrameService.Delete(Frame entity) {
+            bool retVal = this.Delete(entity);
+            return retVal;
+        }
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        void IFrameService.ModifyMenu(Frame entity, long menuID) {
+            this.ModifyMenu(entity, menuID);
+        }
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        void IFrameService.ModifyBanner(Frame entity, long bannerID) {
+            this.ModifyBanner(entity, bannerID);
+        }
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        Frame IFrameService.Copy(Frame entity) {
+            Frame retVal = this.Copy(entity);
+            return retVal;
+        }
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        ModuleMenuItemMappingDTO[] IFrameService.GetMenuItemByModule(long FrameID, long[] Modules) {
+            ModuleMenuItemMappingDTO[] retVal = this.GetMenuItemByModule(FrameID, Modules);
+            return retVal;
+        }
+    }
+}
