@@ -24,6 +24,15 @@ namespace VALRELIO.Portal.Services
             return layouts.ToArray();
         }
 
+        /// <summary>
+        /// 获取全部布局，与GetLayout相同
+        /// </summary>
+        [Generated]
+        protected override Layout[] GetAllLayout(Criteria criteria)
+        {
+            return GetLayout(criteria);
+        }
+
         [Generated]
         protected override Layout[] GetIsUserLayouts(Criteria criteria)
         {

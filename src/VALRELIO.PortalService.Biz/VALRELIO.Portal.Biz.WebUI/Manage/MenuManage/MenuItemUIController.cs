@@ -6,7 +6,7 @@ using VALRELIO.Portal.Entities;
 using VALRELIO.Runtime.Biz.Service;
 using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Portal.Services;
-using VALRELIO.Portal.Services.ModuleService;
+using static VALRELIO.Portal.Services.ModuleService;
 using VALRELIO.Portal.Biz.Exceptions;
 
 namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage

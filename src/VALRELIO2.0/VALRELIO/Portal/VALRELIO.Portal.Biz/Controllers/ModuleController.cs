@@ -14,13 +14,12 @@ using VALRELIO.Portal.Biz.DTO;
 using VALRELIO.Portal.Entities;
 using VALRELIO.Portal.Biz.Util;
 using VALRELIO.Portal.Util;
-using VALRELIO.Portal.Runtime.Biz.UI.Designer;
 using VALRELIO.Portal.Biz.Exceptions;
 using VALRELIO.Auth.Service;
 using VALRELIO.Auth.Biz.Services;
 using VALRELIO.Runtime.Core;
-using VALRELIO.Portal.Services.ModuleAccessTypes;
-using VALRELIO.Portal.Services.ModuleService;
+using static VALRELIO.Portal.Services.ModuleAccessTypes;
+using static VALRELIO.Portal.Services.ModuleService;
 using VALRELIO.Runtime.Common;
 
 namespace VALRELIO.Portal.Controllers

@@ -1,0 +1,6 @@
+namespace VALRELIO.Portal.Biz.Query
+{
+}
+namespace VALRELIO.Portal.Biz.SPParam
+{
+}
