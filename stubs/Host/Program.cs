@@ -109,6 +109,7 @@ namespace VALRELIO.Host
 
             public override string GetKnownRequestHeader(int index)
             {
+                if (index == HeaderContentLength) return body.Length.ToString();
                 string value;
                 return headers.TryGetValue(GetKnownRequestHeaderName(index), out value) ? value : null;
             }
