@@ -360,7 +360,7 @@ namespace VALRELIO.Runtime.Persistence
             foreach (PropMeta p in meta.Columns)
             {
                 object v;
-                if (row.TryGetValue(p.Column, out v)) p.Set(entity, p.FromDb(v));
+                if (row.TryGetValue(p.Column, out v)) p.Set(entity, p.FromDb(v) ?? (p.Kind == PropKind.Scalar && p.Type.IsValueType ? Activator.CreateInstance(p.Type) : null));
             }
             entity.LoadsChildren = loadsChildren;
             return entity;
