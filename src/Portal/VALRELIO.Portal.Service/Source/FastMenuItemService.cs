@@ -204,6 +204,7 @@ namespace VALRELIO.Portal.Services
             }
             Frame f = new Frame();
             f.ID = dto.FrameID;
+            filter &= Filter.New("Frame", OperatorType.Equal, f);
             if (deptId >= 0)
             {
                 IDeptService deptService = ServiceFactory.GetService<IDeptService>();

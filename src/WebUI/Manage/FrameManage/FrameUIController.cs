@@ -79,7 +79,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
                     if (fastMenuItems != null && fastMenuItems.Count > 0)
                     {
                         Frame frame = (Frame)frameService.GetEntity(fastMenu.Frame.ID);
-                        if (frame != null && (type <= 0 || frame.FrameType.Value == type.ToString()) && frame.Released)
+                        if (frame != null && (type <= 0 || frame.FrameType.Value == type.ToString()) && frame.Released && !list.Exists(o => o.ID == frame.ID))
                         {
                             //分支机构有关联多个分支机构框架
                             if (frame.FrameType == FrameType.OrgFrame)

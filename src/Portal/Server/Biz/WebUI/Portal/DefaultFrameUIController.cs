@@ -72,10 +72,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
             {
                 createrId = VALRELIOUser.CurrentUser.UserId;
             }
-            if (createrId >= 0)
-            {
-                orgFilter = orgFilter & Filter.New("Creator",OperatorType.Equal,createrId);
-            }
+            orgFilter = orgFilter & Filter.New("Creator",OperatorType.Equal,createrId);
             frameTypeFilter = frameTypeFilter | orgFilter;
             frameTypeFilter = frameTypeFilter & Filter.New("Released", OperatorType.Equal, true);
             Criteria criteria = new Criteria().SetFilter(frameTypeFilter).AddSorts(PropertySort.Desc("FrameType"));
@@ -150,6 +147,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
             #endregion
             dto.FrameInfo = currentFrameInfoDTO;
             frameId = currentFrameInfoDTO.ID;
+            deptId = currentFrameInfoDTO.RelationDept;
             #region 加载快捷菜单
                 IFastMenuItemService fastMenuItemService = ServiceFactory.GetService<IFastMenuItemService>();
                 FastMenuItem[] items = fastMenuItemService.GetFastMenuItem(new Criteria(), frameId, dto.CurrentUser.ID, deptId);
