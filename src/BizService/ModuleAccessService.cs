@@ -91,7 +91,7 @@ namespace VALRELIO.Portal.Services
                 usrParam.ParameterName = ":UsrName";
                 usrParam.Value = VALRELIOUser.CurrentUser.Name;
                 dataParams.Add(usrParam);
-                sql += @"VALUES({0},{1}," + codeParam.ParameterName + "," + nameParam.ParameterName + "," + urlParam.ParameterName + "," + fullCodeParam.ParameterName + ",{2}," + usrParam.ParameterName + ",TO_DATE('{3}')";
+                sql += @"VALUES({0},{1}," + codeParam.ParameterName + "," + nameParam.ParameterName + "," + urlParam.ParameterName + "," + fullCodeParam.ParameterName + ",{2}," + usrParam.ParameterName + ",TO_DATE('{3}'))";
                 sql = string.Format(sql, Id, Args.ModuleId, VALRELIOUser.CurrentUser.UserId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             }
             GSqlDataAccess.ExecuteNonQuery("default", sql, dataParams.ToArray());

@@ -249,7 +249,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage{
             if (string.IsNullOrEmpty(modulePageDTO.Name)) return false;
             if (modulePageDTO.ID <= 0) return false;
 
-            MenuDTO myDTO = Load(1);
+            MenuDTO myDTO = MenuDTO.Convert(ServiceFactory.GetService<IMenuService>().Load(new KeyCriteria<long>(1)), true);
 
             if (myDTO == null)
             {
