@@ -309,7 +309,7 @@ namespace VALRELIO.Portal.Controllers
                 page.CreateDate = DateTime.Now;
                 page.CreateUser = 1;
                 portalPageService = ServiceFactory.GetService<IPortalPageService>();
-                oCopyPage.PageId = portalPageService.InsertEntity(page);
+                page.PageId = portalPageService.InsertEntity(page);
 
                 //插入栏目信息
                 CloneLayCoulumn(page, oCopyPage);
@@ -339,6 +339,7 @@ namespace VALRELIO.Portal.Controllers
                 widgetInstance.Title = widget.Title;
                 widgetInstance.WidgetID = widget.WidgetID;
                 widgetInstance.Column = colerService.GetColumnByPageIDOrder(newPage.PageId, widget.Column.OrderNo);
+                widgetInstance.PortalPage = newPage;
                 widgetInstance.Createdate = DateTime.Now;
                 widgetInstance.Inherit = widget.Inherit;
                 widgetInstance.ParentInstance = widget.ParentInstance;
