@@ -41,6 +41,7 @@ namespace VALRELIO.Runtime.Biz.Service.Tree
             if (old.FullCode != entity.FullCode) Relocate(entity);
             SetLeaf(old.PID);
             SetLeaf(entity.PID);
+            SetLeaf(entity.ID);
             return n;
         }
 
@@ -72,7 +73,13 @@ namespace VALRELIO.Runtime.Biz.Service.Tree
         {
             T node = GetEntity(id);
             T target = targetId > 0 ? GetEntity(targetId) : null;
-            List<T> siblings = GetEntityList(new Criteria().SetFilter(Filter.Equal("PID", pid) & Filter.NotEqual("ID", id)).AddSortsAsc("OrderNo", "ID")).ToList();
+            Filter scope = Filter.Equal("PID", pid) & Filter.NotEqual("ID", id);
+            // Nodes of another owner (another menu's items) are no siblings.
+            foreach (PropMeta owner in Meta.Properties.Where(p => p.Kind == PropKind.Reference && EntityMeta.Of(p.Type).Properties.Any(l => l.ElementType == typeof(T))))
+            {
+                scope &= Filter.Equal(owner.Name, node.Read(owner.Name));
+            }
+            List<T> siblings = GetEntityList(new Criteria().SetFilter(scope).AddSortsAsc("OrderNo", "ID")).ToList();
             int at = target == null ? siblings.Count : siblings.FindIndex(s => s.ID == target.ID) + 1;
             siblings.Insert(Math.Max(at, 0), node);
             for (int i = 0; i < siblings.Count; i++)
