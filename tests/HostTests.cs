@@ -1,39 +1,10 @@
-using System;
-using System.IO;
-using System.Text;
 using Newtonsoft.Json.Linq;
-using VALRELIO.Host;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>Calls through the host: System.Web, the site's Web.config and the UI-action handler, on a copy of the site.</summary>
-    public class HostTests : IDisposable
+    public class HostTests : SiteTest
     {
-        private readonly string site = Path.Combine(Path.GetTempPath(), "portal-site-" + Guid.NewGuid().ToString("N"));
-        private readonly SiteHost host;
-
-        public HostTests()
-        {
-            string web = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../web");
-            Directory.CreateDirectory(Path.Combine(site, "bin"));
-            File.Copy(Path.Combine(web, "Web.config"), Path.Combine(site, "Web.config"));
-            foreach (string file in Directory.GetFiles(Path.Combine(web, "bin"))) File.Copy(file, Path.Combine(site, "bin", Path.GetFileName(file)));
-            host = SiteHost.Create(site);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(site, true);
-        }
-
-        public JToken Call(string action, string json, string user = "0", int status = 200)
-        {
-            SiteResponse r = host.Process("POST", "/" + action, "", new[] { new[] { "UserID", user }, new[] { "Host", "127.0.0.1:8080" } }, Encoding.UTF8.GetBytes(json), 8080);
-            Assert.True(status == r.Status, Encoding.UTF8.GetString(r.Body));
-            return JToken.Parse(Encoding.UTF8.GetString(r.Body));
-        }
-
         [Fact]
         public void ActionsBindNamedArgumentsAndAnswerJson()
         {

@@ -70,7 +70,7 @@ namespace VALRELIO.Services.Common.TreeClient.VALRELIOWs
 namespace VALRELIO.Services.Common.TreeClient
 {
     using VALRELIO.Services.Common.TreeClient.VALRELIOWs;
-    using VALRELIO.Services.TrustManagement.Entities;
+    using VALRELIO.Services.TrustManagement.Services;
 
     /// <summary>Plain stand-in for the remote platform's tree web service: every platform lives on this machine,
     /// so a known platform address answers this machine's module catalogue; an unknown one answers nothing.</summary>
@@ -78,8 +78,7 @@ namespace VALRELIO.Services.Common.TreeClient
     {
         public ModelTree[] QueryAllNodes(string platformUrl, string treeType)
         {
-            EntityMeta platforms = EntityMeta.Of(typeof(Platform));
-            if (Database.Count(platforms, new Criteria().SetFilter(Filter.Equal("PlatformUrl", platformUrl))) == 0) return new ModelTree[0];
+            if (string.IsNullOrEmpty(platformUrl) || !PlatformFactory.Select(null).Any(p => p.PlatformUrl == platformUrl)) return new ModelTree[0];
             return Database.Select(EntityMeta.Of(typeof(ModuleTree)), null, -1, 0).Cast<ModuleTree>().Select(t => new ModelTree
             {
                 Id = t.ID, PId = t.PID, Code = t.Code, FullCode = t.FullCode, Name = t.Name, IsLeaf = t.IsLeaf,

@@ -1,7 +1,9 @@
 // Stand-in for VALRELIO.Services.TrustManagement and TrustLogin, the trust (single sign-on) service:
-// platforms in a table of their own; a trust-login address is the target platform's address for the signed-in user. No keys, no tokens.
+// platforms in a table of their own, each platform's address the setting TrustPlatform_<code> (Web.config appSettings, pointing at this machine);
+// a trust-login address is the target platform's address for the signed-in user. No keys, no tokens.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Web;
 using VALRELIO.Runtime.Biz.Query;
@@ -29,7 +31,7 @@ namespace VALRELIO.Services.TrustManagement.Entities
 
         public IList<Platform> PlatRelationList
         {
-            get { return Database.Select(EntityMeta.Of(typeof(Platform)), new Criteria().SetFilter(Filter.Equal("Trusted", true) & Filter.Equal("IsCurrent", false)), -1, 0).Cast<Platform>().ToList(); }
+            get { return Services.PlatformFactory.Select(Filter.Equal("Trusted", true) & Filter.Equal("IsCurrent", false)); }
         }
     }
 }
@@ -40,12 +42,20 @@ namespace VALRELIO.Services.TrustManagement.Services
     {
         public static Platform GetPlatformByCode(string code)
         {
-            return Database.Select(EntityMeta.Of(typeof(Platform)), new Criteria().SetFilter(Filter.Equal("PlatformCode", code)), -1, 0).Cast<Platform>().FirstOrDefault();
+            return Select(Filter.Equal("PlatformCode", code)).FirstOrDefault();
         }
 
         public static Platform Current
         {
-            get { return Database.Select(EntityMeta.Of(typeof(Platform)), new Criteria().SetFilter(Filter.Equal("IsCurrent", true)), -1, 0).Cast<Platform>().FirstOrDefault(); }
+            get { return Select(Filter.Equal("IsCurrent", true)).FirstOrDefault(); }
+        }
+
+        /// <summary>The platforms the filter keeps (null: all), each with its address from its setting.</summary>
+        internal static List<Platform> Select(Filter filter)
+        {
+            List<Platform> list = Database.Select(EntityMeta.Of(typeof(Platform)), new Criteria().SetFilter(filter), -1, 0).Cast<Platform>().ToList();
+            foreach (Platform p in list) p.PlatformUrl = ConfigurationManager.AppSettings["TrustPlatform_" + p.PlatformCode];
+            return list;
         }
     }
 }
