@@ -109,6 +109,7 @@ namespace VALRELIO.Runtime.Persistence
     internal class EntityMeta
     {
         private static readonly Dictionary<Type, EntityMeta> cache = new Dictionary<Type, EntityMeta>();
+        private static readonly Dictionary<string, EntityMeta> byName = new Dictionary<string, EntityMeta>();
         private static Dictionary<string, string> mapping;
 
         public Type ClrType;
@@ -134,9 +135,16 @@ namespace VALRELIO.Runtime.Persistence
 
         public static EntityMeta Of(string typeName)
         {
+            EntityMeta meta;
+            lock (byName)
+            {
+                if (byName.TryGetValue(typeName, out meta)) return meta;
+            }
             Type type = TypeScanner.Types().FirstOrDefault(t => typeof(BaseEntity).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null && Of(t).TypeName == typeName);
             if (type == null) throw new ArgumentException("Unknown entity " + typeName);
-            return Of(type);
+            meta = Of(type);
+            lock (byName) byName[typeName] = meta;
+            return meta;
         }
 
         public static string EnumName(Type enumType)
@@ -282,7 +290,7 @@ namespace VALRELIO.Runtime.Persistence
     {
         private static readonly object gate = new object();
         private static string file;
-        private static string readyFile;
+        private static bool functionRegistered;
 
         /// <summary>The database file: ~/App_Data/Portal.db of the site, or under the base directory.</summary>
         public static string File
@@ -303,7 +311,11 @@ namespace VALRELIO.Runtime.Persistence
                 string path = File;
                 bool create = !System.IO.File.Exists(path);
                 if (create) Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-                if (readyFile == null) SqliteFunction.RegisterFunction(typeof(ToDateFunction));
+                if (!functionRegistered)
+                {
+                    SqliteFunction.RegisterFunction(typeof(ToDateFunction));
+                    functionRegistered = true;
+                }
                 using (SqliteConnection conn = new SqliteConnection("Data Source=" + path))
                 {
                     conn.Open();
@@ -314,7 +326,6 @@ namespace VALRELIO.Runtime.Persistence
                             Execute(conn, schema, null);
                         }
                     }
-                    readyFile = path;
                     return work(conn);
                 }
             }

@@ -14,6 +14,7 @@ namespace VALRELIO.Runtime.WebUI.Direct
     public class UIActionHandler : IHttpHandler
     {
         private static bool binLoaded;
+        private static readonly System.Collections.Generic.Dictionary<string, MethodInfo> actions = new System.Collections.Generic.Dictionary<string, MethodInfo>();
 
         public bool IsReusable { get { return true; } }
 
@@ -45,6 +46,16 @@ namespace VALRELIO.Runtime.WebUI.Direct
 
         /// <summary>A public method marked UIAction of the controller class of that name.</summary>
         internal static MethodInfo FindAction(string controller, string action)
+        {
+            MethodInfo method;
+            lock (actions)
+            {
+                if (!actions.TryGetValue(controller + "/" + action, out method)) actions[controller + "/" + action] = method = ScanAction(controller, action);
+            }
+            return method;
+        }
+
+        private static MethodInfo ScanAction(string controller, string action)
         {
             return TypeScanner.Types().Where(t => t.IsClass && t.Name == controller)
                 .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Instance))
