@@ -92,6 +92,16 @@ namespace Tests
         }
 
         [Fact]
+        public void DeleteNodeTakesTheFavouritesOfItsSubtree()
+        {
+            SignIn("1");
+            portal.AddFastMenu(open, sys.ID);
+            portal.AddFastMenu(home, sys.ID);
+            new MenuItemUIController().DeleteNode("A");
+            Assert.Equal(new[] { "Home" }, Names(menus.LoadFastMenu(sys.ID).FastMenuList));
+        }
+
+        [Fact]
         public void ModifyFastMenuReplacesTheListSkipsDisabledPagesAndKeepsToItsFrame()
         {
             SignIn("1");

@@ -1,10 +1,29 @@
+using System;
+using System.IO;
+using System.Web.Hosting;
 using Newtonsoft.Json.Linq;
+using VALRELIO.Portal.Services;
+using VALRELIO.Runtime.Biz.Service;
 using Xunit;
 
 namespace Tests
 {
     public class HostTests : SiteTest
     {
+        /// <summary>A product's code in the site's domain, outside any request.</summary>
+        public class Registrar : MarshalByRefObject
+        {
+            public bool Regist() => ServiceFactory.GetService<IModuleService>().RegistModule("VALRELIO.Office.Notice", "r", "通知", "/r", "", true);
+        }
+
+        [Fact]
+        public void ProductsRegisterInTheSiteDomainOutsideARequest()
+        {
+            File.Copy(typeof(Registrar).Assembly.Location, Path.Combine(site, "bin", "Tests.dll"));
+            Assert.True(((Registrar)ApplicationHost.CreateApplicationHost(typeof(Registrar), "/", site)).Regist());
+            Assert.Equal("通知", ServiceFactory.GetService<IModuleService>().GetModuleByCode("r").ModuleName);
+        }
+
         [Fact]
         public void ActionsBindNamedArgumentsAndAnswerJson()
         {

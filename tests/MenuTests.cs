@@ -156,6 +156,25 @@ namespace Tests
         }
 
         [Fact]
+        public void SubtreesTakeTheFullCodeLiterally()
+        {
+            long u = Insert("H_D"), x = Insert("HxD"), l = Insert("h_D");
+            Insert("U1", pid: u); Insert("X1", pid: x); Insert("L1", pid: l);
+            Assert.Equal(new[] { "U1" }, items.QueryNodeByFilter("H_D$1", 1, 1).Select(n => n.Name));
+            items.DeleteNode("H_D$1");
+            Assert.Equal(new[] { "HxD", "h_D", "X1", "L1" }, items.QueryNodeByFilter("", 2, 1).Select(n => n.Name));
+        }
+
+        [Fact]
+        public void MoveNodeRefusesToPutANodeUnderItself()
+        {
+            long a = Insert("A"), k = Insert("K", pid: Insert("B", pid: a));
+            Assert.Contains("under itself", Assert.Throws<System.InvalidOperationException>(() => items.MoveNode(a, a, 0)).Message);
+            Assert.Throws<System.InvalidOperationException>(() => items.MoveNode(a, k, 0));
+            Assert.Equal("A$1.B$1.K$1", Item(1, "K").FullCode);
+        }
+
+        [Fact]
         public void UpdateMenuItemModuleRefusesATakenCode()
         {
             long a = Insert("A"), l = Insert("L", pid: a);

@@ -208,6 +208,16 @@ namespace Tests
         }
 
         [Fact]
+        public void DeletingAHiddenPageTakesItsMenuItemWhoeverCalls()
+        {
+            Assert.True(service.RegistModule(Notice, "r", "通知", "/r", "d", true));
+            service.ChangeModuleStatus("r", false);
+            SignIn("1");
+            Assert.Equal(1, service.DeleteModuleByCode("r"));
+            Assert.DoesNotContain(Menu1Items(), i => i.Name == "通知");
+        }
+
+        [Fact]
         public void RegisteredModuleJoinsMenu1UnderItsCategoryPathUntilDeleted()
         {
             var e = Assert.Throws<VALRELIOPortalBizException>(() => service.RegistModule("No.Such", "r", "R", "/r", "", true));

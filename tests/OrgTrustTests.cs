@@ -33,6 +33,7 @@ namespace Tests
 
             Do("OrgFrameConfigUIController/Modify", "{'dto': {'ID': 1, 'Children': [{'ID': 2, 'IsChanged': true, 'FrameInfo': {'ID': " + a + "}, 'Children': [{'ID': 4, 'IsChanged': true, 'FrameInfo': {'ID': " + b + "}}]}, {'ID': 3, 'FrameInfo': {'ID': " + b + "}}]}}");
             JToken tech = Do("OrgFrameConfigUIController/Load", "{'pId': 1}")["Children"];
+            Assert.Equal(new[] { "技术部", "市场部" }, Names(tech));
             Assert.Equal("A", (string)tech.Single(d => (long)d["ID"] == 2)["FrameInfo"]["Name"]);
             Assert.Equal(0, (long)tech.Single(d => (long)d["ID"] == 3)["FrameInfo"]["ID"]);
             JToken dev = Do("OrgFrameConfigUIController/Load", "{'pId': 2}")["Children"].Single();

@@ -166,22 +166,22 @@ namespace Tests
         public void InheritCopiesIntoChildDepartmentPagesAndClearingItRemovesThem()
         {
             long[] hq = Frame("3"), dev = Frame("3");
-            Config(1, hq[0]); Config(4, dev[0]);
-            Save(dev, one, 4, Ins(todo, 1, 1, "DevOwn"));
+            Config(1, hq[0]); Config(2, dev[0]);
+            Save(dev, one, 2, Ins(todo, 1, 1, "DevOwn"));
             Save(hq, two, 1, Ins(news, 1, 1, "Shared", true));
             long zone = Show(hq).Instances[0].ZoneID;
-            WidgetInstanceInfo copy = Show(dev, 4).Instances.Single(i => i.IsFromParent);
+            WidgetInstanceInfo copy = Show(dev, 2).Instances.Single(i => i.IsFromParent);
             Assert.Equal(zone, copy.ParentInstanceID);
 
             Assert.False(pages.UpdateInstanceSetting(new[] { "w_1_" + zone, "Renamed", "120", "false" }).IsError);
-            Assert.Equal(new[] { "DevOwn" }, Titles(Show(dev, 4)));
+            Assert.Equal(new[] { "DevOwn" }, Titles(Show(dev, 2)));
             Assert.Equal(120m, Show(hq).Instances[0].Height);
             Assert.Equal("没有相应实体！", pages.UpdateInstanceSetting(new[] { "w_1_999", "x", "1", "true" }).ErrorMsg);
 
             pages.UpdateInstanceSetting(new[] { "w_1_" + zone, "Renamed", "120", "true" });
-            Assert.Equal(2, Show(dev, 4).Instances.Count);
+            Assert.Equal(2, Show(dev, 2).Instances.Count);
             Save(hq, two, 1, Ins(todo, 1, 1, "Other"));
-            Assert.Equal(new[] { "DevOwn" }, Titles(Show(dev, 4)));
+            Assert.Equal(new[] { "DevOwn" }, Titles(Show(dev, 2)));
         }
 
         [Fact]
@@ -202,7 +202,8 @@ namespace Tests
         public void CloneReplacesTheTargetPageWithACopyThatCanBeSavedAgain()
         {
             long[] src = Frame("1"), dst = Frame("1");
-            long source = Save(src, two, -1, Ins(news, 1, 1, "N"), Ins(todo, 2, 1, "T")).pageId;
+            long source = Save(src, two, -1, Ins(news, 1, 1, "N"), Ins(todo, 2, 2, "T"), Ins(todo, 2, 1, "A")).pageId;
+            pages.UpdateInstanceContent(Show(src).Instances[0].ZoneID, "s1");
             Save(dst, one, -1, Ins(news, 1, 1, "Old"));
 
             Assert.True(pages.ClonePortalPage(new MenuPortalPageInfo { PageId = source, MenuId = dst[1], FrameId = dst[0] }));
@@ -210,8 +211,9 @@ namespace Tests
             PortalPageDetailInfo copy = Show(dst);
             Assert.Equal(two, copy.LayoutId);
             Assert.Equal(new[] { 30m, 70m }, copy.Columns.Select(c => c.ColumWidth));
-            Assert.Equal(new[] { "N", "T" }, Titles(copy));
-            Assert.Equal(new[] { "N", "T" }, Titles(Show(src)));
+            Assert.Equal(new[] { "1x1", "1x1" }, copy.Columns.Select(c => c.Colspans + "x" + c.Rowspans));
+            Assert.Equal(new[] { "N", "A", "T" }, Titles(Show(src)));
+            Assert.Equal(new[] { "N100s1", "A100d2", "T100d2" }, copy.Instances.Select(i => i.Title + i.Height + ServiceFactory.GetService<IWidgetInstanceService>().GetEntity(i.ZoneID).Settings));
 
             Save(dst, two, -1, Ins(news, 2, 1, "N2", zone: copy.Instances[0].ZoneID));
             Assert.Equal(new[] { "N2" }, Titles(Show(dst)));

@@ -298,7 +298,7 @@ namespace VALRELIO.Runtime.Persistence
             get
             {
                 if (file != null) return file;
-                string root = System.Web.Hosting.HostingEnvironment.IsHosted ? System.Web.Hosting.HostingEnvironment.MapPath("~/") : AppDomain.CurrentDomain.BaseDirectory;
+                string root = System.Web.Hosting.HostingEnvironment.IsHosted ? System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath : AppDomain.CurrentDomain.BaseDirectory;
                 return Path.Combine(Path.Combine(root, "App_Data"), "Portal.db");
             }
             set { file = value; }

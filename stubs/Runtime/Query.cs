@@ -100,6 +100,8 @@ namespace VALRELIO.Runtime.Biz.Query
         public static Filter In(string name, object values) { return new Filter { kind = "In", path = name, value = values }; }
         public static Filter IsNull(string name) { return new Filter { kind = "IsNull", path = name }; }
         public static Filter IsNotNull(string name) { return new Filter { kind = "IsNotNull", path = name }; }
+        /// <summary>Text that begins with <paramref name="prefix"/>, case and every character taken literally.</summary>
+        internal static Filter StartsWith(string name, string prefix) { return new Filter { kind = "StartsWith", path = name, value = prefix }; }
 
         /// <summary>Raw SQL of the form <c>SQL@#Name:Type:"value"</c>, its parameters written <c>:Name</c>.</summary>
         public static Filter Raw(string text, bool options)
@@ -179,6 +181,9 @@ namespace VALRELIO.Runtime.Biz.Query
                     List<string> names = ((IEnumerable)value).Cast<object>().Select(v => ps.Add(prop.ToDb(v))).ToList();
                     return names.Count == 0 ? "1=0" : column + " IN (" + string.Join(",", names) + ")";
                 case "Like": return column + " LIKE " + ps.Add(value);
+                case "StartsWith":
+                    string prefix = ps.Add(value);
+                    return "substr(" + column + ", 1, length(" + prefix + ")) = " + prefix;
             }
             object dbValue = prop.ToDb(value);
             if (dbValue == null) return column + (kind == "NotEqual" ? " IS NOT NULL" : " IS NULL");

@@ -62,7 +62,7 @@ namespace VALRELIO.Runtime.Biz.Service.Tree
                 T node = GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", fullCode) & filter)).FirstOrDefault();
                 if (node == null) return new List<T>();
                 top = node.Level;
-                f &= Filter.Like("FullCode", fullCode + ".%");
+                f &= Filter.StartsWith("FullCode", fullCode + ".");
             }
             string column = Meta.Property("Level").Column;
             f &= Filter.Raw(column + " > " + top + " AND " + column + " <= " + (top + level), false);
@@ -72,6 +72,10 @@ namespace VALRELIO.Runtime.Biz.Service.Tree
         public void MoveNode(long id, long pid, long targetId)
         {
             T node = GetEntity(id);
+            for (T up = pid > 0 ? GetEntity(pid) : null; up != null; up = up.PID > 0 ? GetEntity(up.PID) : null)
+            {
+                if (up.ID == id) throw new InvalidOperationException("A node can't move under itself or one of its descendants.");
+            }
             T target = targetId > 0 ? GetEntity(targetId) : null;
             Filter scope = Filter.Equal("PID", pid) & Filter.NotEqual("ID", id);
             // Nodes of another owner (another menu's items) are no siblings.
@@ -98,7 +102,7 @@ namespace VALRELIO.Runtime.Biz.Service.Tree
         public void DeleteNode(string fullCode)
         {
             T node = GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", fullCode))).FirstOrDefault();
-            Database.Delete(Meta, Filter.Equal("FullCode", fullCode) | Filter.Like("FullCode", fullCode + ".%"));
+            Database.Delete(Meta, Filter.Equal("FullCode", fullCode) | Filter.StartsWith("FullCode", fullCode + "."));
             if (node != null) SetLeaf(node.PID);
         }
 

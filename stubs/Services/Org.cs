@@ -65,7 +65,7 @@ namespace VALRELIO.Org.Services
 
     public interface IDeptService : IBaseEntityService<long, Dept>
     {
-        Dept[] GetChildDepts(long deptId, bool includeChildren, bool includeDisabled, bool includeSelf);
+        Dept[] GetChildDepts(long parentId, bool ordered, bool includeDisabled, bool includeSelf);
         Dept[] GetRootDepts(string code, string name);
         DeptQuery[] GetAllParentDepts(long deptId);
         Dept GetDeptByDeptId(long deptId);
@@ -81,13 +81,10 @@ namespace VALRELIO.Org.Services
     {
         private DeptService() : base("VALRELIO.Org.Dept") { }
 
-        /// <summary>The descendants of the department, never the department itself, by level.</summary>
-        public Dept[] GetChildDepts(long deptId, bool includeChildren, bool includeDisabled, bool includeSelf)
+        /// <summary>The direct children of the department, by DeptId; the stand-in's departments are all enabled, and the department itself is never among them.</summary>
+        public Dept[] GetChildDepts(long parentId, bool ordered, bool includeDisabled, bool includeSelf)
         {
-            Dept dept = GetEntity(deptId);
-            if (dept == null) return new Dept[0];
-            Criteria c = new Criteria().SetFilter(Filter.Like("FullDeptId", dept.FullDeptId + ".%")).AddSortsAsc("NodeLevel", "DeptId");
-            return GetEntityList(c).ToArray();
+            return GetEntityList(new Criteria().SetFilter(Filter.Equal("ParentId", parentId)).AddSortsAsc("DeptId")).ToArray();
         }
 
         public Dept[] GetRootDepts(string code, string name)

@@ -343,6 +343,10 @@ namespace VALRELIO.Portal.Controllers
                 widgetInstance.Createdate = DateTime.Now;
                 widgetInstance.Inherit = widget.Inherit;
                 widgetInstance.ParentInstance = widget.ParentInstance;
+                widgetInstance.Height = widget.Height;
+                widgetInstance.Width = widget.Width;
+                widgetInstance.OrderNo = widget.OrderNo;
+                widgetInstance.Settings = widget.Settings;
                 widgetInstanceService.InsertEntity(widgetInstance);
             }
         }
@@ -449,6 +453,8 @@ namespace VALRELIO.Portal.Controllers
                 VALRELIO.Portal.Entities.Column col = new VALRELIO.Portal.Entities.Column();
                 col.Column_width = layoutCol.ColumnWidth;
                 col.OrderNo = oldPage.LinkPageToColumn[i].OrderNo;
+                col.Colspan = oldPage.LinkPageToColumn[i].Colspan;
+                col.Rowspan = oldPage.LinkPageToColumn[i].Rowspan;
                 col.PortalPageId = newPage;
                 colService.InsertEntity(col);
             }

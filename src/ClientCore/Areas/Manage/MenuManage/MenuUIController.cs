@@ -249,7 +249,10 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage{
             if (string.IsNullOrEmpty(modulePageDTO.Name)) return false;
             if (modulePageDTO.ID <= 0) return false;
 
-            MenuDTO myDTO = MenuDTO.Convert(ServiceFactory.GetService<IMenuService>().Load(new KeyCriteria<long>(1)), true);
+            Menu menu = ServiceFactory.GetService<IMenuService>().Load(new KeyCriteria<long>(1));
+            MenuDTO myDTO = MenuDTO.Convert(menu);
+            List<MenuItemDTO> nodeList = new List<MenuItemDTO>();
+            myDTO.MenuItem = MenuDTO.buildDTOTree(menu.MenuItems.OrderBy(item => item.Level).ThenBy(item => item.OrderNo).ThenBy(item => item.ID).ToList(), ref nodeList);
 
             if (myDTO == null)
             {

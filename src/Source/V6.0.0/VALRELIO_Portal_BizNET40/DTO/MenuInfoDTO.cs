@@ -264,7 +264,7 @@ namespace VALRELIO.Portal.Biz.DTO
         /// <param name="nodeList">The node list.</param>
         /// <returns>MenuItemDTO.</returns>
         /// <exception cref="VALRELIOPortalBizException">树形结构出错,节点ID: + dto.ID + 节点名称: + dto.Name</exception>
-        private static MenuItemDTO buildDTOTree(List<MenuItem> entitys, ref List<MenuItemDTO> nodeList)
+        internal static MenuItemDTO buildDTOTree(List<MenuItem> entitys, ref List<MenuItemDTO> nodeList)
         {
             MenuItemDTO rootNode = new MenuItemDTO();
             rootNode.ID = "0";

@@ -103,6 +103,17 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage
         public bool DeleteNode(string fullCode)
         {
             var treeService = ServiceFactory.GetService<IMenuItemService>();
+            var fastMenuItemService = ServiceFactory.GetService<IFastMenuItemService>();
+            foreach (MenuItem menuItem in treeService.GetEntityList(new Criteria()))
+            {
+                if (menuItem.FullCode != fullCode && !menuItem.FullCode.StartsWith(fullCode + ".", StringComparison.Ordinal)) continue;
+                Criteria criteria = new Criteria();
+                criteria.SetFilter(Filter.New("MenuItem", OperatorType.Equal, menuItem));
+                foreach (FastMenuItem entity in fastMenuItemService.GetEntityList(criteria))
+                {
+                    fastMenuItemService.DeleteEntity(entity.ID);
+                }
+            }
             treeService.DeleteNode(fullCode);
             return true;
         }
