@@ -89,6 +89,7 @@ namespace Tests
 
             portal.RemoveFastMenuItem(open, sys.ID);
             Assert.Equal(new[] { "Home" }, Names(menus.LoadFastMenu(sys.ID).FastMenuList));
+            Assert.Empty(menus.LoadFastMenu(999).FastMenuList);
         }
 
         [Fact]
@@ -148,6 +149,7 @@ namespace Tests
         [Fact]
         public void PortalListsSystemOwnAndOrgFramesAndAnonymousGetsNoPersonalFrames()
         {
+            ServiceFactory.GetService<IOrgFrameConfigService>().InsertEntity(new OrgFrameConfig { Dept = new Dept { DeptId = 99 }, Frame = new Frame { ID = org.ID } });
             SignIn("1");
             AssertPage(portal.LoadFrameByUser(0), "张三", "Mine", "Mine,Sys,技术部,市场部");
             SignIn("");

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Text;
 using System.Web.Hosting;
 using Newtonsoft.Json.Linq;
+using VALRELIO.Host;
 using VALRELIO.Portal.Services;
 using VALRELIO.Runtime.Biz.Service;
 using Xunit;
@@ -32,6 +34,15 @@ namespace Tests
             JToken frame = Call("FrameUIController/Modify", "{\"dto\": {\"ID\": -1, \"Name\": \"Main\", \"Type\": \"1\", \"BannerID\": " + banner["ID"] + "}}");
             Assert.Equal("Main菜单", (string)frame["MenuName"]);
             Assert.Single(Call("FrameUIController/LoadList", "{\"type\": 1}"));
+        }
+
+        [Fact]
+        public void UserDefaultLayoutIsLayoutBWhenTheSiteSetsNone()
+        {
+            string config = Path.Combine(site, "Web.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<add key=\"Portal_DefaultLayout\" value=\"LayoutB\" />", ""));
+            SiteResponse r = SiteHost.Create(site).Process("POST", "/DefaultFrameUIController/GetUserDefaultLayout", "", new[] { new[] { "UserID", "1" } }, Encoding.UTF8.GetBytes("{}"), 8080);
+            Assert.Equal("LayoutB", (string)JToken.Parse(Encoding.UTF8.GetString(r.Body))["Code"]);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using VALRELIO.Portal.Controllers;
 using VALRELIO.Portal.Entities;
 using VALRELIO.Portal.Services;
 using VALRELIO.Runtime.Biz.Service;
+using VALRELIO.Runtime.Persistence;
 using Xunit;
 
 namespace Tests
@@ -99,8 +100,10 @@ namespace Tests
             Refused("分类已存在！", () => NewCatalog(" A "));
             Refused("分类已存在！", () => catalogs.EditWidgetCatalog(new WidgetCatalog { WidgetTypeID = b, WidgetTypeName = "A" }));
 
+            Database.ExecuteSql("UPDATE T_PTL_WIDGET_CATALOG SET F_CREATE_DATE = '2020-01-02 03:04:05'", null);
             catalogs.EditWidgetCatalog(new WidgetCatalog { WidgetTypeID = b, WidgetTypeName = "C", OrderNo = 0 });
             Assert.Equal(new[] { "C", "A" }, catalogs.GetWidgetCatalogs().ResultData.Select(c => c.WidgetTypeName));
+            Assert.Equal(new DateTime(2020, 1, 2, 3, 4, 5), catalogs.GetWidgetCatalog(b).CreateDate);
             Assert.Equal(1, catalogs.GetWidgetCatalog(a).OrderNo);
         }
 
@@ -201,6 +204,7 @@ namespace Tests
             Assert.Equal(new[] { b, a }, templates.GetTWidgets().ResultData.Select(t => t.Id));
             Assert.Equal(new[] { a }, templates.GetWidgetsByParam(new TWidgetInfo { Tname = "%待办%" }).ResultData.Select(t => t.Id));
             Assert.Equal("新闻模板", templates.GetTWidgetbyCode("news").Tname);
+            Assert.Equal("获取门户组件模板信息错误:门户组件不存在", templates.GetTWidgetbyCode("nope").ErrorMsg);
 
             TWidgetInfo info = templates.GetTWidget(b);
             Assert.Equal("{a:1}", info.DefaultSetting);

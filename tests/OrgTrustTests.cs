@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using VALRELIO.Portal.Biz.DTO;
 using VALRELIO.Runtime.Persistence;
 using Xunit;
 
@@ -42,6 +43,7 @@ namespace Tests
             Do("OrgFrameConfigUIController/Modify", "{'dto': {'ID': 0, 'Children': [{'ID': 2, 'IsChanged': true, 'FrameInfo': {'ID': 0}}]}}");
             Assert.Equal(0, (long)Do("OrgFrameConfigUIController/Load", "{'pId': 1}")["Children"].Single(d => (long)d["ID"] == 2)["FrameInfo"]["ID"]);
             Assert.Equal("B", (string)Do("OrgFrameConfigUIController/Load", "{'pId': 2}")["Children"][0]["FrameInfo"]["Name"]);
+            Assert.Equal(2, OrgModel.Convert(new OrgModel { ID = 2 }).Dept.DeptId);
         }
 
         [Fact]
@@ -62,6 +64,7 @@ namespace Tests
         public void ImagesOfAKeyAreListedFromItsCreatedFolderWithThumbnails()
         {
             Assert.Empty(Do("FileManageUIController/LoadImages", "{'key': 'Banner'}"));
+            Assert.Empty(Do("FileManageUIController/LoadImages", "{'key': 'Nope'}"));
             Assert.True(Directory.Exists(Banner("Thumb")));
             File.WriteAllText(Banner("logo.png"), "image");
             File.WriteAllText(Banner("Thumb/logo.png"), "thumb");
@@ -85,6 +88,8 @@ namespace Tests
             Assert.Equal("删除文件失败：文件名为空", (string)Do("FileManageUIController/DeleteImages", "{'key': 'Banner', 'fileName': ''}")["ErrorMsg"]);
             Assert.Equal("删除文件失败：文件名无效", (string)Do("FileManageUIController/DeleteImages", "{'key': 'Banner', 'fileName': '../../UpLoadConfig.xml'}")["ErrorMsg"]);
             Assert.True(File.Exists(Path.Combine(site, "Portal/Manage/FileManage/UpLoadConfig.xml")));
+            Assert.Equal("删除文件失败：没有配置该文件夹", (string)Do("FileManageUIController/DeleteImages", "{'key': 'Nope', 'fileName': 'Web.config'}")["ErrorMsg"]);
+            Assert.True(File.Exists(Path.Combine(site, "Web.config")));
         }
 
         [Fact]

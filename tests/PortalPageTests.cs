@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using VALRELIO.Portal.Biz.DTO;
 using VALRELIO.Portal.Biz.DTO.Manage;
@@ -76,8 +77,12 @@ namespace Tests
             WidgetInstanceInfo n = p.Instances[0];
             Assert.Equal(new object[] { news, "/news", "/news/edit", "<ul/>", p.Columns[0].ColumnID, false }, new object[] { n.WidgetID, n.Url, n.EditUrl, n.TemplateContent, n.ColumnID, n.IsFromParent });
             Assert.Equal("", p.Instances[1].EditUrl);
+            Assert.Single(new HashSet<ColumnInfo> { p.Columns[0], new ColumnInfo { ColumnID = p.Columns[0].ColumnID } });
+            Assert.Single(new HashSet<WidgetInstanceInfo> { n, new WidgetInstanceInfo { WidgetZoneIndex = n.WidgetZoneIndex } });
+            Assert.False(p.Columns[0].Equals(n) || n.Equals(p.Columns[0]));
 
             Assert.Equal("没有配置菜单项", pages.GetPortalPageByMenuID(-1, f[0], -1).ErrorMsg);
+            Assert.Equal("没有对应界面信息", pages.GetPortalPageByMenuID(f[1], -1, -1).ErrorMsg);
             PortalPageDetailInfo none = Show(Frame("1"));
             Assert.False(none.IsError);
             Assert.Null(none.Columns);
@@ -99,6 +104,7 @@ namespace Tests
             Assert.Equal(shared.ZoneID, shared.ParentInstanceID);
             Assert.Equal("Shared", shared.Title);
             Assert.Empty(Show(dev).Instances);
+            Assert.Equal("Shared", Show(tech, 2).Instances.Single().Title);
         }
 
         [Fact]

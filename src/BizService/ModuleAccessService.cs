@@ -61,7 +61,7 @@ namespace VALRELIO.Portal.Services
                 usrParam.ParameterName = ":UsrName";
                 usrParam.Value = VALRELIOUser.CurrentUser.Name;
                 dataParams.Add(usrParam);
-                sql += @"SELECT {0},{1},F_MODULE_CODE,F_MODULE_NAME,F_LINK_URL,F_BIZ_FULLCODE,{2}," + usrParam.ParameterName + ",TO_DATE('{3}') FROM T_PTL_MODULE WHERE F_MODULE_ID={1}";
+                sql += @"SELECT {0},{1},F_MODULE_CODE,F_MODULE_NAME,F_LINK_URL,F_BIZ_FULLCODE,{2}," + usrParam.ParameterName + ",TO_DATE('{3}','YYYY-MM-DD HH24:MI:SS') FROM T_PTL_MODULE WHERE F_MODULE_ID={1}";
                 sql = string.Format(sql, Id, Args.ModuleId, VALRELIOUser.CurrentUser.UserId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
             }
@@ -91,7 +91,7 @@ namespace VALRELIO.Portal.Services
                 usrParam.ParameterName = ":UsrName";
                 usrParam.Value = VALRELIOUser.CurrentUser.Name;
                 dataParams.Add(usrParam);
-                sql += @"VALUES({0},{1}," + codeParam.ParameterName + "," + nameParam.ParameterName + "," + urlParam.ParameterName + "," + fullCodeParam.ParameterName + ",{2}," + usrParam.ParameterName + ",TO_DATE('{3}'))";
+                sql += @"VALUES({0},{1}," + codeParam.ParameterName + "," + nameParam.ParameterName + "," + urlParam.ParameterName + "," + fullCodeParam.ParameterName + ",{2}," + usrParam.ParameterName + ",TO_DATE('{3}','YYYY-MM-DD HH24:MI:SS'))";
                 sql = string.Format(sql, Id, Args.ModuleId, VALRELIOUser.CurrentUser.UserId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             }
             GSqlDataAccess.ExecuteNonQuery("default", sql, dataParams.ToArray());

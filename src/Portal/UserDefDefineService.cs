@@ -26,6 +26,10 @@ namespace VALRELIO.Portal.Services
       UserDefDefine oDefDefine = GetDefaultDFD(usr);
       IFrameService frService = ServiceFactory.GetService<IFrameService>();
       Frame frame = frService.GetEntity(frameId);
+      if (frame == null)
+      {
+        throw new VALRELIOPortalBizException("门户不存在");
+      }
       Dept dept = null; 
       if (frame.FrameType == VALRELIO.Portal.Entities.FrameType.OrgFrame)
       {

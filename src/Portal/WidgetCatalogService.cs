@@ -29,7 +29,6 @@ namespace VALRELIO.Portal.Services
     [Generated]
     protected override void EditWidgetCatalog(WidgetCatalog oWidgetCatalog)
     {
-      oWidgetCatalog.CreateDate = DateTime.Now;
       this.SaveChanges(oWidgetCatalog);
     }
 

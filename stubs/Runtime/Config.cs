@@ -53,5 +53,6 @@ namespace VALRELIO.Runtime.Common
     public class VALRELIOBizException : Exception
     {
         public VALRELIOBizException(string message) : base(message) { }
+        public VALRELIOBizException(string message, Exception innerException) : base(message, innerException) { }
     }
 }

@@ -275,7 +275,7 @@ namespace VALRELIO.Runtime.Persistence
         }
     }
 
-    /// <summary>TO_DATE('yyyy-MM-dd HH:mm:ss') of src's Oracle-dialect SQL: the date text as stored.</summary>
+    /// <summary>TO_DATE('yyyy-MM-dd HH:mm:ss'[, mask]) of src's Oracle-dialect SQL: the date text as stored.</summary>
     [SqliteFunction(Name = "TO_DATE", Arguments = -1, FuncType = FunctionType.Scalar)]
     internal class ToDateFunction : SqliteFunction
     {

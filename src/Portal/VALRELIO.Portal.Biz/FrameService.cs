@@ -130,12 +130,12 @@ namespace VALRELIO.Portal.Services
                 }
             }
 
-            if (entity.ID > 0)
-            {
-                return entity;
-            }
             entity.Menu = menu;
             entity.Banner = banner;
+            if (entity.ID > 0)
+            {
+                return this.Modify(entity);
+            }
             entity.ID = this.InsertEntity(entity);
 
             return entity;

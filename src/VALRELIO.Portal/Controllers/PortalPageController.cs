@@ -92,9 +92,13 @@ namespace VALRELIO.Portal.Controllers
             PortalPageDetailInfo portalinfo = GetPortalPageByMenuID(MenuID, Frame, Dept, true);
             IFrameService _service = ServiceFactory.GetService<IFrameService>();
             Frame currentFrame = _service.GetEntity(Frame);
+            if (currentFrame == null)
+            {
+                return portalinfo;
+            }
             if (currentFrame.FrameType == FrameType.OrgFrame)
             {
-                if (portalinfo.IsError || (portalinfo.Instances != null && portalinfo.Instances.Count == 0))
+                if (portalinfo.IsError || portalinfo.Instances == null || portalinfo.Instances.Count == 0)
                 {
                     var oPage = GetPortalPageByDept(MenuID, Frame, Dept);
                     if (oPage != null)
@@ -307,7 +311,7 @@ namespace VALRELIO.Portal.Controllers
                 page.MenuItemId = new MenuItem { ID = Convert.ToInt64(PageInfo.MenuId) };
                 page.Frame = new VALRELIO.Portal.Entities.Frame { ID = Convert.ToInt64(PageInfo.FrameId) };
                 page.CreateDate = DateTime.Now;
-                page.CreateUser = 1;
+                page.CreateUser = (VALRELIOUser.CurrentUser == null) ? 0 : VALRELIOUser.CurrentUser.UserId;
                 portalPageService = ServiceFactory.GetService<IPortalPageService>();
                 page.PageId = portalPageService.InsertEntity(page);
 
@@ -600,6 +604,16 @@ namespace VALRELIO.Portal.Controllers
                             _winsSerivce.InsertEntity(childInstance);
                         }
                     }
+                    else
+                    {
+                        foreach (WidgetInstance childInstance in lstWInsatance)
+                        {
+                            childInstance.Title = oInstance.Title;
+                            childInstance.Height = oInstance.Height;
+                            childInstance.Settings = oInstance.Settings;
+                            _winsSerivce.SaveChanges(childInstance);
+                        }
+                    }
                 }
                 catch
                 {
@@ -754,6 +768,7 @@ namespace VALRELIO.Portal.Controllers
             }
 
             _winsSerivce.DeleteWidgetInstanceByFilter(Filter.Equal("PortalPage.PageId", page.PageId));
+            ServiceFactory.GetService<IColumnService>().DeleteColumnByFilter(Filter.Equal("PortalPageId.PageId", page.PageId));
 
             _service.DeleteEntity(page.PageId);
         }
@@ -794,7 +809,7 @@ namespace VALRELIO.Portal.Controllers
             IPortalPageService _pageServic = ServiceFactory.GetService<IPortalPageService>();
 
             IList<OrgFrameConfig> lstOrg = _frameConfService.GetEntityList(new Criteria().SetFilter(Filter.Equal("Frame.ID", frameID)));
-            if (lstOrg == null || lstOrg.Count < 1)
+            if (lstOrg == null || lstOrg.Count < 1 || lstOrg[0].Dept == null)
             {
                 return null;
             }

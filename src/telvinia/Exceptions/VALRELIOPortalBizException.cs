@@ -14,7 +14,7 @@ namespace VALRELIO.Portal.Biz.Exceptions
         }
 
         public VALRELIOPortalBizException(string errMsg, Exception ex)
-            : base(errMsg)
+            : base(errMsg, ex)
         {
             this.errMsg = errMsg;
         }

@@ -34,13 +34,13 @@ namespace VALRELIO.Portal.Biz.DTO
         public string TemplateContent { get; set; }
 
         public override bool Equals(object o) {
-            if (o == null) {
+            if (!(o is WidgetInstanceInfo)) {
                 return false;
             }
             return this.WidgetZoneIndex == ((WidgetInstanceInfo)o).WidgetZoneIndex;
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return this.WidgetZoneIndex.GetHashCode();
         }
 
     }

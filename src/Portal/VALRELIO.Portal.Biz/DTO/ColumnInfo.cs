@@ -11,13 +11,13 @@ namespace VALRELIO.Portal.Biz.DTO
         public int Rowspans { get; set; }
         public int Colspans { get; set; }
         public override bool Equals(object o) {
-            if (o == null) {
+            if (!(o is ColumnInfo)) {
                 return false;
             }
             return this.ColumnID == ((ColumnInfo)o).ColumnID;
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return this.ColumnID.GetHashCode();
         }
     }
 }

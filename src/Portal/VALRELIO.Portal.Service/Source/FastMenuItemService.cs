@@ -78,7 +78,7 @@ namespace VALRELIO.Portal.Services
                 filter &= VALRELIO.Runtime.Biz.Query.Filter.IsNull("User");
             }
 
-            if (frame.FrameType == FrameType.OrgFrame)
+            if (frame != null && frame.FrameType == FrameType.OrgFrame)
             {
                 if (deptId >= 0)
                 {
@@ -141,9 +141,12 @@ namespace VALRELIO.Portal.Services
 
             MenuUIController ctrl = new MenuUIController();
             dto = ctrl.Load(topMenuId);
-            dto.FrameID = fdto.ID;
-            dto.FrameName = fdto.Name;
-            dto.FrameReleased = fdto.Released;
+            if (fdto != null)
+            {
+                dto.FrameID = fdto.ID;
+                dto.FrameName = fdto.Name;
+                dto.FrameReleased = fdto.Released;
+            }
             if (deptId >= 0)
             {
                 IDeptService deptService = ServiceFactory.GetService<IDeptService>();

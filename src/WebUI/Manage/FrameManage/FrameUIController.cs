@@ -135,7 +135,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
                 IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
                 KeyCriteria<long> k = new KeyCriteria<long>(id);
                 Frame frame = (Frame)service.Load(k);
-                dto = FrameInfoDTO.Convert(frame, false, false);
+                dto = frame == null ? null : FrameInfoDTO.Convert(frame, false, false);
             }
             return dto;
         }
@@ -218,11 +218,11 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
                 Frame f = (Frame)service.Load(item);
                 if (f.Released != released)
                 {
-                    if (f.Banner == null || f.Banner.ID < 0)
+                    if (released && (f.Banner == null || f.Banner.ID < 0))
                     {
                         throw new VALRELIOPortalBizException("门户没有设置标题区，启用失败");
                     }
-                    if (f.Menu == null || f.Menu.ID < 0)
+                    if (released && (f.Menu == null || f.Menu.ID < 0))
                     {
                         throw new VALRELIOPortalBizException("门户没有设置菜单，启用失败");
                     }

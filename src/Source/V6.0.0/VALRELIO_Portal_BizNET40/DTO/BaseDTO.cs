@@ -72,7 +72,7 @@ namespace VALRELIO.Portal.Biz.DTO
         {
             Regex r = new Regex("([0-9]*)");
 
-            if (r.Match(idStr).ToString().Length == idStr.Length)
+            if (idStr.Length > 0 && r.Match(idStr).ToString().Length == idStr.Length)
             {
                 return true;
             }

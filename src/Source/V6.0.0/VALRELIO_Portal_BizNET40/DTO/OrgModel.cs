@@ -85,6 +85,7 @@ namespace VALRELIO.Portal.Biz.DTO
             entity.ID = -1;
             var dept = new Org.Entities.Dept();
             dept.DeptId = dto.ID;
+            entity.Dept = dept;
             if (dto.FrameInfo != null && dto.FrameInfo.ID>0)
             {
                 Frame fKey = new Frame();

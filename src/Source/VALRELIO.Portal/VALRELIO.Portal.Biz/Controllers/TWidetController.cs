@@ -140,6 +140,12 @@ namespace VALRELIO.Portal.Controllers
             ITWidgetService tWidgetService = ServiceFactory.GetService<ITWidgetService>();
 
             TWidget entity = tWidgetService.GetTWidget(code);
+            if (entity == null)
+            {
+                info.ErrorMsg = "获取门户组件模板信息错误:门户组件不存在";
+                info.IsError = true;
+                return info;
+            }
 
             info.Id = entity.Id;
             info.Tname = entity.Tname;

@@ -97,7 +97,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
             {
                 foreach (OrgFrameConfig orgFrameConfig in orgFrameConfigs)
                 {
-                    if (orgFrameConfig.Frame != null && orgFrameConfig.Frame.Released)
+                    if (orgFrameConfig.Frame != null && orgFrameConfig.Frame.Released && orgFrameConfig.Dept != null)
                     {
                         FrameInfoDTO infoDTO = FrameInfoDTO.Convert(orgFrameConfig.Frame, false, false);
                         infoDTO.Name = orgFrameConfig.Dept.Name;
@@ -371,7 +371,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
             IUserDefDefineService service = ServiceFactory.GetService<IUserDefDefineService>();
             UserDefDefine defDefine = service.GetDefaultDFD(VALRELIOUser.CurrentUser);
             SystemConfigSection section = VALRELIOConfigurationManager.GetSection<SystemConfigSection>();
-            string layout = section.AppSettings["Portal_DefaultLayout"].Value.ToString();
+            string layout = section.AppSettings["Portal_DefaultLayout"].Value;
             if (layout == null || layout == string.Empty)
             {
                 layout = "LayoutB";
@@ -395,7 +395,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
                 IUserDefDefineService service = ServiceFactory.GetService<IUserDefDefineService>();
                 UserDefDefine defDefine = service.GetDefaultDFD(VALRELIOUser.CurrentUser);
                 SystemConfigSection section = VALRELIOConfigurationManager.GetSection<SystemConfigSection>();
-                string layout = section.AppSettings["Portal_DefaultLayout"].Value.ToString();
+                string layout = section.AppSettings["Portal_DefaultLayout"].Value;
                 if (layout == null || layout == string.Empty)
                 {
                     layout = "LayoutB";

@@ -84,6 +84,11 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FileManage
         {
             string thumb = string.Empty;
             string fullPath = getFullPath(key, ref thumb);
+            // 没有配置该【key】的文件夹
+            if (string.IsNullOrEmpty(fullPath))
+            {
+                return new List<FileInfoDTO>();
+            }
             string thumbFullPath = thumb;
             string fullPathCheck = HttpContext.Current.Server.MapPath(fullPath);
             // 如果不存在，则进行创建。
@@ -135,7 +140,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FileManage
                     dtoInfo.ThumbUrl = dtoInfo.Url;
                 }
                 dtoInfo.Size = (int)info.Length;
-                dtoInfo.Lastmod = info.LastAccessTime;
+                dtoInfo.Lastmod = info.LastWriteTime;
                 dto.Add(dtoInfo);
             }
             return dto;
@@ -162,6 +167,12 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FileManage
             {
                 string thumb="";
                 string fullPath = getFullPath(key, ref thumb);
+                if (string.IsNullOrEmpty(fullPath))
+                {
+                    fileDTO.IsError = true;
+                    fileDTO.ErrorMsg = "删除文件失败：没有配置该文件夹";
+                    return fileDTO;
+                }
                 string folder = HttpContext.Current.Server.MapPath(fullPath);
                 string deleteFullName = folder + "/" + fileName;
                 if (!IsInsideFolder(folder, deleteFullName))
