@@ -17,7 +17,7 @@ using VALRELIO.Runtime.DataObject.Enums;
 
 namespace VALRELIO.Portal.Services
 {
-  [Business("VALRELIO.Portal.PortalPage", RT.Service)]
+  [Business("VALRELIO.Portal.PortalPage", MetadataRuntimeType.Service)]
   public class PortalPageService : AbstractPortalPageService
   {
     [Generated]

@@ -13,7 +13,7 @@ namespace VALRELIO.Portal.Services
   /// <summary>
   /// VALRELIO.Portal.TWidget实体对应的服务类
   /// </summary>
-  [Business("VALRELIO.Portal.TWidget", RT.Service)]
+  [Business("VALRELIO.Portal.TWidget", MetadataRuntimeType.Service)]
   public class TWidgetService : AbstractTWidgetService
   {
     [Generated]

@@ -14,7 +14,7 @@ namespace VALRELIO.Portal.Services
   /// <summary>
   /// VALRELIO.Portal.UserDefDefine实体对应的服务类
   /// </summary>
-  [Business("VALRELIO.Portal.UserDefDefine", RT.Service)]
+  [Business("VALRELIO.Portal.UserDefDefine", MetadataRuntimeType.Service)]
   public class UserDefDefineService : AbstractUserDefDefineService
   {
     [Generated]

@@ -15,7 +15,7 @@ namespace VALRELIO.Portal.Services
   /// <summary>
   /// VALRELIO.Portal.WidgetCatalog实体对应的服务类
   /// </summary>
-  [Business("VALRELIO.Portal.WidgetCatalog", RT.Service)]
+  [Business("VALRELIO.Portal.WidgetCatalog", MetadataRuntimeType.Service)]
   public class WidgetCatalogService : AbstractWidgetCatalogService
   {
     [Generated]

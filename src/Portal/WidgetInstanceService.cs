@@ -7,7 +7,7 @@ using VALRELIO.Runtime.EntityService;
 
 namespace VALRELIO.Portal.Services
 {
-  [Business("VALRELIO.Portal.WidgetInstance", RT.Service)]
+  [Business("VALRELIO.Portal.WidgetInstance", MetadataRuntimeType.Service)]
   public partial class WidgetInstanceService : AbstractWidgetInstanceService
   {
     [Generated]

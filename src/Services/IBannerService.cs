@@ -16,19 +16,19 @@ namespace VALRELIO.Portal.Services
 	{
 		#region 窗体逻辑自动生成区域
 		#region Service窗体逻辑代码块定义
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		Banner[] LoadList(Criteria criteria);
 
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		Banner  Load(KeyCriteria<long> keyCriteria);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		bool Delete(Banner entity);
 
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		Banner Modify(Banner entity);
 		#endregion

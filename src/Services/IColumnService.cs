@@ -16,11 +16,11 @@ namespace VALRELIO.Portal.Services
 	{
 		#region 窗体逻辑自动生成区域
 		#region Service窗体逻辑代码块定义
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		Column GetColumnByPageIDOrder(long PageId, int OrderNo);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		int DeleteColumnByFilter(Filter filter);
 		#endregion

@@ -17,23 +17,23 @@ namespace VALRELIO.Portal.Services
 	{
 		#region 窗体逻辑自动生成区域
 		#region Service窗体逻辑代码块定义
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		FastMenuItem[] GetFastMenuItem(Criteria criteria, long frameId, long usrId, long deptId);
 		
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		MenuDTO LoadFastMenu(long frameId, long deptId);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		MenuDTO ModifyFastMenu(MenuDTO dto, long deptId);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		FastMenuItemDTO AddFastMenuItem(long menuItemId, long frameId, long deptId);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		void RemoveFastMenuItem(long menuItemId, long frameId, long deptId);
 		#endregion

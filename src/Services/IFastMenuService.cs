@@ -16,7 +16,7 @@ namespace VALRELIO.Portal.Services
 	{
 		#region 窗体逻辑自动生成区域
 		#region Service窗体逻辑代码块定义
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		FastMenu GetFastMenu(Criteria criteria, long frameId, long usrId, long deptId);
 		#endregion

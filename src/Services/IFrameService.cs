@@ -17,35 +17,35 @@ namespace VALRELIO.Portal.Services
 	{
 		#region 窗体逻辑自动生成区域
 		#region Service窗体逻辑代码块定义
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		Frame[] LoadList(Criteria criteria, int type);
 
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		Frame  Load(KeyCriteria<long> keyCriteria);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		Frame Modify(Frame entity);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		bool Delete(Frame entity);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		void ModifyMenu(Frame entity, long menuID);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		void ModifyBanner(Frame entity, long bannerID);
 		
-		[TransactionAttribute(TransactionType.Supported)]
+		[TransactionAttribute(TransactionType.Supports)]
 		[GeneratedAttribute]
 		Frame Copy(Frame entity);
 		
-		[TransactionAttribute(TransactionType.Requires)]
+		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
 		ModuleMenuItemMappingDTO[] GetMenuItemByModule(long FrameID, long[] Modules);
 		#endregion

@@ -3,19 +3,11 @@ using System;
 
 namespace VALRELIO.Runtime.Core.Loaders
 {
-    /// <summary>Kinds of metadata a business type registers as; src spells some two ways.</summary>
+    /// <summary>Kinds of metadata a business type registers as.</summary>
     public enum MetadataRuntimeType
     {
         None, Entity, Memory, Basic, Enum, Template, BizStructure, Biz, Client, WinWeb, DataService,
-        Service, SERVICE = Service,
-        UIController, UICONTROLLER = UIController,
-        Controller, CONTROLLER = Controller
-    }
-
-    /// <summary>Short name src uses for <see cref="MetadataRuntimeType"/> values.</summary>
-    public static class RT
-    {
-        public const MetadataRuntimeType Service = MetadataRuntimeType.Service;
+        Service, UIController, Controller
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
@@ -43,11 +35,10 @@ namespace VALRELIO.Runtime.Core.Loaders
 
 namespace VALRELIO.Runtime.Metadata.Common
 {
-    /// <summary>Transaction kinds; src spells Required/Requires and Supports/Supported.</summary>
+    /// <summary>Transaction kinds.</summary>
     public enum TransactionType
     {
-        Required, Requires = Required,
-        Supports, Supported = Supports
+        Required, Supports
     }
 
     [AttributeUsage(AttributeTargets.Method)]

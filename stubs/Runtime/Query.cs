@@ -9,10 +9,10 @@ using VALRELIO.Runtime.Persistence;
 
 namespace VALRELIO.Runtime.Biz.Query
 {
-    /// <summary>Comparison operators; src spells Equal and EQUAL.</summary>
+    /// <summary>Comparison operators.</summary>
     public enum OperatorType
     {
-        Equal, EQUAL = Equal, NotEqual, Like
+        Equal, NotEqual, Like
     }
 
     public class KeyCriteria<T>

@@ -101,7 +101,7 @@ namespace VALRELIO.Portal.Services
         }
     }
 
-    [Business("VALRELIO.Portal.Widget", MetadataRuntimeType.SERVICE)]
+    [Business("VALRELIO.Portal.Widget", MetadataRuntimeType.Service)]
     public class WidgetService : AbstractWidgetService
     {
         protected WidgetService()

@@ -15,7 +15,7 @@ using VALRELIO.Runtime.Core.Loaders;
 
 namespace VALRELIO.Portal.Services
 {
-    [Business("VALRELIO.Portal.Frame", MetadataRuntimeType.UICONTROLLER)]
+    [Business("VALRELIO.Portal.Frame", MetadataRuntimeType.UIController)]
     public class FrameService : AbstractFrameService
     {
         [Generated]

@@ -8,7 +8,7 @@ using VALRELIO.Runtime.Core.Loaders;
 
 namespace VALRELIO.Portal.Services
 {
-    [Business("VALRELIO.Portal.LayoutColumn", MetadataRuntimeType.UICONTROLLER)]
+    [Business("VALRELIO.Portal.LayoutColumn", MetadataRuntimeType.UIController)]
     public partial class LayoutColumnService : AbstractLayoutColumnService
     {
         /// <summary>

@@ -18,7 +18,7 @@ namespace VALRELIO.Portal.Controllers
     /// 跨平台通讯
     /// </summary>
     [Version("1.0.0.0")]
-    [Business("VALRELIO.Portal.Trust", MetadataRuntimeType.CONTROLLER)]
+    [Business("VALRELIO.Portal.Trust", MetadataRuntimeType.Controller)]
     [Generated]
     public class TrustController : PageUIController
     {

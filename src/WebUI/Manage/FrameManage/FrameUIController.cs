@@ -57,7 +57,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
             Filter filter = null;
             if (VALRELIOUser.CurrentUser != null)
             {
-                filter = Filter.New("User", OperatorType.EQUAL, VALRELIOUser.CurrentUser);
+                filter = Filter.New("User", OperatorType.Equal, VALRELIOUser.CurrentUser);
                 c.SetFilter(filter);
             }
             else
@@ -73,7 +73,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
                 foreach (FastMenu fastMenu in fastMenus)
                 {
                     c = new Criteria();
-                    filter = Filter.New("FastMenu", OperatorType.EQUAL, fastMenu);
+                    filter = Filter.New("FastMenu", OperatorType.Equal, fastMenu);
                     c.SetFilter(filter);
                     List<FastMenuItem> fastMenuItems = fastMenuItemService.GetEntityList(c) as List<FastMenuItem>;
                     if (fastMenuItems != null && fastMenuItems.Count > 0)
@@ -86,7 +86,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
                             {
                                 IOrgFrameConfigService orgFrameConfigService = (IOrgFrameConfigService)ServiceFactory.GetService<IOrgFrameConfigService>();
                                 c = new Criteria();
-                                filter = Filter.New("Frame", OperatorType.EQUAL, frame);
+                                filter = Filter.New("Frame", OperatorType.Equal, frame);
                                 c.SetFilter(filter);
                                 List<OrgFrameConfig> orgFrameConfigs = orgFrameConfigService.GetEntityList(c) as List<OrgFrameConfig>;
                                 if (orgFrameConfigs != null && orgFrameConfigs.Count > 0)
@@ -245,11 +245,11 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
             Criteria c = new Criteria();
             if (entity is Banner)
             {
-                c.SetFilter(Filter.New("Banner", OperatorType.EQUAL, entity));
+                c.SetFilter(Filter.New("Banner", OperatorType.Equal, entity));
             }
             else if (entity is Menu)
             {
-                c.SetFilter(Filter.New("Menu", OperatorType.EQUAL, entity));
+                c.SetFilter(Filter.New("Menu", OperatorType.Equal, entity));
             }
             int count = service.GetEntityListCount(c);
             if (count > 0)
@@ -269,7 +269,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
             Filter filter;
             if (VALRELIOUser.CurrentUser != null)
             {
-                filter = Filter.New("Creator", OperatorType.EQUAL, VALRELIOUser.CurrentUser);
+                filter = Filter.New("Creator", OperatorType.Equal, VALRELIOUser.CurrentUser);
             }
             else
             {
