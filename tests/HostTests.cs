@@ -49,7 +49,7 @@ namespace Tests
         public void ErrorsAndUnknownActionsAnswerWithAMessage()
         {
             Assert.Equal("门户没有设置标题区，启用失败", (string)Call("FrameUIController/ModifyRelease", "{\"frameList\": [" + Call("FrameUIController/Modify", "{\"dto\": {\"ID\": -1, \"Name\": \"F\", \"Type\": \"1\"}}")["ID"] + "], \"released\": true}", status: 500)["Message"]);
-            Call("FrameUIController/IsRefrence", "{}", status: 404);
+            Call("FrameUIController/IsReferenced", "{}", status: 404);
             Call("NoSuchController/Load", "{}", status: 404);
         }
     }

@@ -195,7 +195,7 @@ namespace VALRELIO.Portal.Services
         [Generated]
         protected override bool Delete( Menu entity )
         {
-            if ( VALRELIO.Portal.Biz.WebUI.Manage.FrameManage.FrameUIController.IsRefrence( entity ) )
+            if ( VALRELIO.Portal.Biz.WebUI.Manage.FrameManage.FrameUIController.IsReferenced( entity ) )
             {
                 throw new VALRELIOPortalBizException( "当前菜单已经被使用，删除失败" );
             }

@@ -36,7 +36,7 @@ namespace VALRELIO.Portal.Services
         protected override bool Delete(Banner entity)
         {
             BannerInfoDTO bannerInfo = new BannerInfoDTO();
-            if (FrameUIController.IsRefrence(entity))
+            if (FrameUIController.IsReferenced(entity))
             {
                 throw new VALRELIOPortalBizException("当前标题区已经被使用，删除失败");
             }

@@ -34,7 +34,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         public List<FrameInfoDTO> LoadList(int type)
         {
             List<FrameInfoDTO> list = new List<FrameInfoDTO>();
-            IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
+            IFrameService service = ServiceFactory.GetService<IFrameService>();
             Criteria c = new Criteria();
             Frame[] frames = service.LoadList(c, type);
             foreach (Frame f in frames)
@@ -52,7 +52,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         public List<FrameInfoDTO> LoadFastMenuFrameList(int type)
         {
             List<FrameInfoDTO> list = new List<FrameInfoDTO>();
-            IFastMenuService service = (IFastMenuService)ServiceFactory.GetService<IFastMenuService>();
+            IFastMenuService service = ServiceFactory.GetService<IFastMenuService>();
             Criteria c = new Criteria();
             Filter filter = null;
             if (VALRELIOUser.CurrentUser != null)
@@ -68,8 +68,8 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
             List<FastMenu> fastMenus = service.GetEntityList(c) as List<FastMenu>;
             if (fastMenus != null)
             {
-                IFrameService frameService = (IFrameService)ServiceFactory.GetService<IFrameService>();
-                IFastMenuItemService fastMenuItemService = (IFastMenuItemService)ServiceFactory.GetService<IFastMenuItemService>();
+                IFrameService frameService = ServiceFactory.GetService<IFrameService>();
+                IFastMenuItemService fastMenuItemService = ServiceFactory.GetService<IFastMenuItemService>();
                 foreach (FastMenu fastMenu in fastMenus)
                 {
                     c = new Criteria();
@@ -78,13 +78,13 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
                     List<FastMenuItem> fastMenuItems = fastMenuItemService.GetEntityList(c) as List<FastMenuItem>;
                     if (fastMenuItems != null && fastMenuItems.Count > 0)
                     {
-                        Frame frame = (Frame)frameService.GetEntity(fastMenu.Frame.ID);
+                        Frame frame = frameService.GetEntity(fastMenu.Frame.ID);
                         if (frame != null && (type <= 0 || frame.FrameType.Value == type.ToString()) && frame.Released && !list.Exists(o => o.ID == frame.ID))
                         {
                             //分支机构有关联多个分支机构框架
                             if (frame.FrameType == FrameType.OrgFrame)
                             {
-                                IOrgFrameConfigService orgFrameConfigService = (IOrgFrameConfigService)ServiceFactory.GetService<IOrgFrameConfigService>();
+                                IOrgFrameConfigService orgFrameConfigService = ServiceFactory.GetService<IOrgFrameConfigService>();
                                 c = new Criteria();
                                 filter = Filter.New("Frame", OperatorType.Equal, frame);
                                 c.SetFilter(filter);
@@ -132,9 +132,9 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
             }
             else
             {
-                IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
+                IFrameService service = ServiceFactory.GetService<IFrameService>();
                 KeyCriteria<long> k = new KeyCriteria<long>(id);
-                Frame frame = (Frame)service.Load(k);
+                Frame frame = service.Load(k);
                 dto = frame == null ? null : FrameInfoDTO.Convert(frame, false, false);
             }
             return dto;
@@ -146,20 +146,18 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         [UIAction]
         public FrameInfoDTO Modify(FrameInfoDTO dto)
         {
-            FrameInfoDTO dtoResult = null;
             Frame frame = FrameInfoDTO.Convert(dto);
-            IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
+            IFrameService service = ServiceFactory.GetService<IFrameService>();
             if (dto.CopyMenu)
             {
-                frame = (Frame)service.Copy(frame);
+                frame = service.Copy(frame);
             }
             else
             {
-                frame = (Frame)service.Modify(frame);
+                frame = service.Modify(frame);
             }
             
-            dtoResult = FrameInfoDTO.Convert(frame, false, false);
-            return dtoResult;
+            return FrameInfoDTO.Convert(frame, false, false);
         }
 
         /// <summary>
@@ -169,7 +167,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         public FrameInfoDTO Delete(long[] ids)
         {
             FrameInfoDTO dto = new Biz.DTO.FrameInfoDTO();
-            IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
+            IFrameService service = ServiceFactory.GetService<IFrameService>();
             foreach (long id in ids)
             {
                 Frame frame = new Frame();
@@ -186,8 +184,8 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         public BaseDTO ModifyMenu(long frameid, long menuid)
         {
             BaseDTO dto = new BaseDTO();
-            IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
-            Frame f = (Frame)service.Load(frameid);
+            IFrameService service = ServiceFactory.GetService<IFrameService>();
+            Frame f = service.Load(frameid);
             service.ModifyMenu(f, menuid);
             return dto;
         }
@@ -199,8 +197,8 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         public BaseDTO ModifyBanner(long frameid, long bannerid)
         {
             BaseDTO dto = new BaseDTO();
-            IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
-            Frame f = (Frame)service.Load(frameid);
+            IFrameService service = ServiceFactory.GetService<IFrameService>();
+            Frame f = service.Load(frameid);
             service.ModifyBanner(f, bannerid);
             return dto;
         }
@@ -214,8 +212,8 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
             BaseDTO dto = new BaseDTO();
             foreach (long item in frameList)
             {
-                IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
-                Frame f = (Frame)service.Load(item);
+                IFrameService service = ServiceFactory.GetService<IFrameService>();
+                Frame f = service.Load(item);
                 if (f.Released != released)
                 {
                     if (released && (f.Banner == null || f.Banner.ID < 0))
@@ -239,9 +237,9 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         /// <summary>
         /// 被门户引用
         /// </summary>
-        public static bool IsRefrence(VALRELIOEntity entity)
+        public static bool IsReferenced(VALRELIOEntity entity)
         {
-            IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
+            IFrameService service = ServiceFactory.GetService<IFrameService>();
             Criteria c = new Criteria();
             if (entity is Banner)
             {
@@ -262,8 +260,8 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
 
         public static long AddUserFrame(long frameId)
         {
-            IFrameService service = (IFrameService)ServiceFactory.GetService<IFrameService>();
-            Frame fs = (Frame)service.Load(frameId);
+            IFrameService service = ServiceFactory.GetService<IFrameService>();
+            Frame sourceFrame = service.Load(frameId);
 
             Criteria c = new Criteria();
             Filter filter;
@@ -286,15 +284,15 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
             {
                 userFrame = new Frame();
                 userFrame.ID = -1;
-                userFrame.Banner = fs.Banner;
+                userFrame.Banner = sourceFrame.Banner;
                 userFrame.Name = "个人门户";
                 userFrame.FrameType = FrameType.UserFrame;
-                userFrame.HideBanner = fs.HideBanner;
+                userFrame.HideBanner = sourceFrame.HideBanner;
                 userFrame.Creator = VALRELIOUser.CurrentUser;
-                userFrame.Released = fs.Released;
+                userFrame.Released = sourceFrame.Released;
             }
-            userFrame.OrderNo = fs.OrderNo;
-            userFrame.Menu = fs.Menu;
+            userFrame.OrderNo = sourceFrame.OrderNo;
+            userFrame.Menu = sourceFrame.Menu;
             long result = -1;
             if (userFrame.ID < 0)
             {

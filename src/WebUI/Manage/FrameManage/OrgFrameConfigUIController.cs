@@ -26,7 +26,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         public OrgModel Load(long pId)
         {
             OrgModel pDto = null;
-            IOrgFrameConfigService service = (IOrgFrameConfigService)ServiceFactory.GetService<IOrgFrameConfigService>();    
+            IOrgFrameConfigService service = ServiceFactory.GetService<IOrgFrameConfigService>();    
             OrgFrameConfig[] configs = service.Load(pId);
             pDto = new OrgModel();
             pDto.ID = pId;
@@ -44,10 +44,10 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         public OrgModel Modify(OrgModel dto)
         {
             OrgModel result = new OrgModel();
-            List<OrgFrameConfig> list = collectOFC(dto);
+            List<OrgFrameConfig> list = collectOrgFrameConfigs(dto);
             if (list.Count > 0)
             {
-                IOrgFrameConfigService service = (IOrgFrameConfigService)ServiceFactory.GetService<IOrgFrameConfigService>();
+                IOrgFrameConfigService service = ServiceFactory.GetService<IOrgFrameConfigService>();
                 service.Modify(list.ToArray());
             }
             return result;
@@ -56,7 +56,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         /// <summary>
         /// 收集需要修改DTO信息
         /// </summary>
-        private List<OrgFrameConfig> collectOFC(OrgModel dto)
+        private List<OrgFrameConfig> collectOrgFrameConfigs(OrgModel dto)
         {
             List<OrgFrameConfig> result = new List<OrgFrameConfig>();
             if (dto.IsChanged)
@@ -77,7 +77,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
             {
                 foreach (OrgModel item in dto.Children)
                 {
-                    result.AddRange(collectOFC(item));
+                    result.AddRange(collectOrgFrameConfigs(item));
                 }
             }
             return result;
@@ -90,7 +90,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FrameManage
         public List<DeptDTO> GetDeptByKey(String key)
         {
             List<DeptDTO> result = new List<DeptDTO>();
-            IDeptService service = ServiceFactory.GetService<IDeptService>() as IDeptService;
+            IDeptService service = ServiceFactory.GetService<IDeptService>();
             Dept[] list = service.GetDeptsByStr(key, true, "");
             if (list != null)
             {

@@ -132,7 +132,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage
             return CreateMenuItemByData(menuItemData, menu, treeService, moduleService);
         }
 
-        private long CreateMenuItemByData(MenuItemData menuItemData, Menu menu, IMenuItemService service, IModuleService serviceModule)
+        private long CreateMenuItemByData(MenuItemData menuItemData, Menu menu, IMenuItemService menuItemService, IModuleService moduleService)
         {
             if (menuItemData.OrderNo <= 0)
             {
@@ -148,7 +148,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage
                     newCriteria.SetFilter(filter);
                     newCriteria.AddSortsDesc("OrderNo");
                     MenuItem lastObj = null;
-                    IPagedList<MenuItem> pageList = service.GetPagedEntityList(newCriteria, 1, 0, false);
+                    IPagedList<MenuItem> pageList = menuItemService.GetPagedEntityList(newCriteria, 1, 0, false);
                     if (pageList.Entities.Count > 0)
                     {
                         lastObj = pageList.Entities[0];
@@ -181,9 +181,9 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage
             }
             if (menuItemData.ModuleId > 0)
             {
-                newItem.Module = serviceModule.GetEntity(menuItemData.ModuleId);
+                newItem.Module = moduleService.GetEntity(menuItemData.ModuleId);
             }
-            service.InsertEntity(newItem);
+            menuItemService.InsertEntity(newItem);
             return newItem.ID;
         }
 
@@ -194,7 +194,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage
             var menuService = ServiceFactory.GetService<IMenuService>();
             var moduleService = ServiceFactory.GetService<IModuleService>();
 
-            Dictionary<long, Menu> listMenu = new Dictionary<long, Menu>();
+            Dictionary<long, Menu> menusById = new Dictionary<long, Menu>();
             Dictionary<string, int> currOrderNum = new Dictionary<string, int>();
             List<MenuItemData> listRet = new List<MenuItemData>();
             for (int i = 0; i < listMenuItemData.Count; i++)
@@ -203,26 +203,26 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage
                 Menu menu = null;
                 if (listMenuItemData[i].MenuId > 0)
                 {
-                    if (listMenu.ContainsKey(listMenuItemData[i].MenuId))
+                    if (menusById.ContainsKey(listMenuItemData[i].MenuId))
                     {
-                        menu = listMenu[listMenuItemData[i].MenuId];
+                        menu = menusById[listMenuItemData[i].MenuId];
                     }
                     else
                     {
                         menu = menuService.GetEntity(listMenuItemData[i].MenuId);
-                        listMenu.Add(listMenuItemData[i].MenuId, menu);
+                        menusById.Add(listMenuItemData[i].MenuId, menu);
                     }
                 }
 
                 //算序号
-                int OrderNo = listMenuItemData[i].OrderNo;
-                if (OrderNo <= 0)
+                int orderNo = listMenuItemData[i].OrderNo;
+                if (orderNo <= 0)
                 {
                     string keyOrderNum = listMenuItemData[i].PID + "|" + listMenuItemData[i].MenuId + "|" + listMenuItemData[i].AfterID;
                     if (currOrderNum.ContainsKey(keyOrderNum))
                     {
-                        OrderNo = currOrderNum[keyOrderNum] + 1;
-                        currOrderNum[keyOrderNum] = OrderNo;
+                        orderNo = currOrderNum[keyOrderNum] + 1;
+                        currOrderNum[keyOrderNum] = orderNo;
                     }
                     else
                     {
@@ -246,21 +246,21 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage
                             }
                             if (lastObj == null)
                             {
-                                OrderNo = 1;
+                                orderNo = 1;
                             }
                             else
                             {
-                                OrderNo = lastObj.OrderNo + 1;
+                                orderNo = lastObj.OrderNo + 1;
                             }
                         }
                         else //否则是-1，不管原来多少，全部排在第一位(最前面)
                         {
-                            OrderNo = 1;
+                            orderNo = 1;
                         }
 
-                        currOrderNum[keyOrderNum] = OrderNo;
+                        currOrderNum[keyOrderNum] = orderNo;
                     }
-                    listMenuItemData[i].OrderNo = OrderNo;
+                    listMenuItemData[i].OrderNo = orderNo;
                 }
 
                 //取模块树的所有子目录
