@@ -142,21 +142,21 @@ namespace VALRELIO.Portal.Services
         protected override void LayoutOperate(long layoutId, string OperateType)
         {
             string strTip = (OperateType == "forbidden") ? "停用" : "启用";
-            Layout temp = GetEntity(layoutId);
+            Layout layout = GetEntity(layoutId);
 
             try
             {
                 switch ( OperateType )
                 {
                     case "forbidden":
-                        temp.IsForbidden = "0";
+                        layout.IsForbidden = "0";
                         break;
                     case "reuse":
-                        temp.IsForbidden = "1";
+                        layout.IsForbidden = "1";
                         break;
                 }
 
-                UpdateEntity(temp);
+                UpdateEntity(layout);
             }
             catch ( Exception ex )
             {

@@ -78,8 +78,7 @@ namespace VALRELIO.Portal.Services
         [Generated]
         protected override Menu[] LoadList( Criteria criteria )
         {
-            List<Menu> menus = null;
-            menus = GetEntityList( criteria ) as List<Menu>;
+            List<Menu> menus = GetEntityList( criteria ) as List<Menu>;
             return menus.ToArray();
         }
 
@@ -91,10 +90,7 @@ namespace VALRELIO.Portal.Services
         [Generated]
         protected override Menu Load( KeyCriteria<long> keyCriteria )
         {
-            Menu menu = null;
-            menu = GetEntity( keyCriteria );
-
-            return menu;
+            return GetEntity( keyCriteria );
         }
 
         /// <summary>
@@ -105,8 +101,8 @@ namespace VALRELIO.Portal.Services
         [Generated]
         protected override Menu Modify( Menu entity )
         {
-            List<MenuItem> temp = new List<MenuItem>();
-            temp.AddRange( entity.MenuItems );
+            List<MenuItem> menuItems = new List<MenuItem>();
+            menuItems.AddRange( entity.MenuItems );
 
             long menuId = entity.ID;
 
@@ -127,13 +123,13 @@ namespace VALRELIO.Portal.Services
             entity.ID = menuId;
 
             //对原来的菜单删除
-            int menuItemNum = temp.Count;
+            int menuItemNum = menuItems.Count;
             IMenuItemService menuItemService = ServiceFactory.GetService<IMenuItemService>();
 
             for ( int i = 0 ; i < menuItemNum ; i++ )
             {
-                MenuItem menuItem = temp[i];
-                MenuItem menuItemConst = temp[menuItemNum - 1 - i];
+                MenuItem menuItem = menuItems[i];
+                MenuItem reversedMenuItem = menuItems[menuItemNum - 1 - i];
 
                 #region 操作菜单项
 
@@ -155,36 +151,34 @@ namespace VALRELIO.Portal.Services
                         //更新子菜单的父ID
                         for ( int j = i + 1 ; j < menuItemNum ; j++ )
                         {
-                            if ( temp[j].PID == keyId )
+                            if ( menuItems[j].PID == keyId )
                             {
-                                temp[j].PID = newKeyId;
+                                menuItems[j].PID = newKeyId;
                             }
                         }
                     }
                 }
                 //删除菜单
-                if ( menuItemConst.IsDelete && menuItemConst.ID > 0 )
+                if ( reversedMenuItem.IsDelete && reversedMenuItem.ID > 0 )
                 {
                     IFastMenuItemService fastMenuItemService = ServiceFactory.GetService<IFastMenuItemService>();
                     Criteria criteria = new Criteria();
-                    criteria.SetFilter( Filter.New( "MenuItem", OperatorType.Equal, menuItemConst ) );
+                    criteria.SetFilter( Filter.New( "MenuItem", OperatorType.Equal, reversedMenuItem ) );
                     IList<FastMenuItem> entities = fastMenuItemService.GetEntityList( criteria );
                     if ( entities != null && entities.Count > 0 )
                     {
-                        foreach ( FastMenuItem entity1 in entities )
+                        foreach ( FastMenuItem fastMenuItem in entities )
                         {
-                            fastMenuItemService.DeleteEntity( entity1.ID );
+                            fastMenuItemService.DeleteEntity( fastMenuItem.ID );
                         }
                     }
-                    menuItemService.DeleteEntity( menuItemConst.ID );
+                    menuItemService.DeleteEntity( reversedMenuItem.ID );
                 }
                 #endregion
             }
 
             //最后加载该菜单
-            entity = Load( menuId );
-            
-            return entity;
+            return Load( menuId );
         }
 
         /// <summary>
@@ -205,9 +199,9 @@ namespace VALRELIO.Portal.Services
             IList<FastMenu> entities = fastMenuService.GetEntityList( criteria );
             if ( entities != null && entities.Count > 0 )
             {
-                foreach ( FastMenu entity1 in entities )
+                foreach ( FastMenu fastMenu in entities )
                 {
-                    fastMenuService.DeleteEntity( entity1.ID );
+                    fastMenuService.DeleteEntity( fastMenu.ID );
                 }
             }
             DeleteEntity( entity.ID );

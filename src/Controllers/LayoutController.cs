@@ -113,14 +113,14 @@ namespace VALRELIO.Portal.Controllers
             {
                 throw new VALRELIOPortalBizException("名称已存在！");
             }
-            Layout Layout = new Layout();
-            Layout.IsForbidden = info.IsForbidden;
-            Layout.OrderNo = info.OrderNo;
-            Layout.LayoutType = info.LayoutType;
-            Layout.ColumnCount = info.Columns;
-            Layout.Title = info.Title;
-            Layout.CreateUser = VALRELIOUser.CurrentUser;
-            Layout.CreateDate = DateTime.Now;
+            Layout layout = new Layout();
+            layout.IsForbidden = info.IsForbidden;
+            layout.OrderNo = info.OrderNo;
+            layout.LayoutType = info.LayoutType;
+            layout.ColumnCount = info.Columns;
+            layout.Title = info.Title;
+            layout.CreateUser = VALRELIOUser.CurrentUser;
+            layout.CreateDate = DateTime.Now;
             for (int i = 0; i < info.LayoutColumn.Length; i++)
             {
                 LayoutColumn column = new LayoutColumn();
@@ -128,11 +128,11 @@ namespace VALRELIO.Portal.Controllers
                 column.Colspan = info.LayoutColumn[i].Colspans;
                 column.Rowspan = info.LayoutColumn[i].Rowspans;
                 column.OrderNo = info.LayoutColumn[i].ColumnOrder;
-                Layout.LayoutColumn.Add(column);
+                layout.LayoutColumn.Add(column);
             }
-            Layout.LayoutId = layoutService.InsertLayout(Layout);
+            layout.LayoutId = layoutService.InsertLayout(layout);
             result.IsError = false;
-            result.LayoutId = Layout.LayoutId;
+            result.LayoutId = layout.LayoutId;
             return result;
         }
         /// <summary>
@@ -141,7 +141,7 @@ namespace VALRELIO.Portal.Controllers
         [UIAction]
         public LayoutInfo EditLayout(LayoutInfo info)
         {
-            LayoutInfo returnmessage = new LayoutInfo();
+            LayoutInfo result = new LayoutInfo();
             ILayoutService layoutService = ServiceFactory.GetService<ILayoutService>();
             ILayoutColumnService columnService = ServiceFactory.GetService<ILayoutColumnService>();
 
@@ -154,13 +154,13 @@ namespace VALRELIO.Portal.Controllers
                 throw new VALRELIOPortalBizException("名称已存在！");
             }
 
-            Layout Layout = layoutService.GetEntity(info.LayoutId);
-            Layout.LayoutId = info.LayoutId;
-            Layout.IsForbidden = info.IsForbidden;
-            Layout.LayoutType = info.LayoutType;
-            Layout.ColumnCount = info.Columns;
-            Layout.OrderNo = info.OrderNo;
-            Layout.Title = info.Title;
+            Layout layout = layoutService.GetEntity(info.LayoutId);
+            layout.LayoutId = info.LayoutId;
+            layout.IsForbidden = info.IsForbidden;
+            layout.LayoutType = info.LayoutType;
+            layout.ColumnCount = info.Columns;
+            layout.OrderNo = info.OrderNo;
+            layout.Title = info.Title;
             columnService.DeleteColumnByFilter(Filter.Equal("LayoutId.LayoutId", info.LayoutId));
             for (int i = 0; i < info.LayoutColumn.Length; i++)
             {
@@ -169,13 +169,13 @@ namespace VALRELIO.Portal.Controllers
                 column.Colspan = info.LayoutColumn[i].Colspans;
                 column.Rowspan = info.LayoutColumn[i].Rowspans;
                 column.OrderNo = info.LayoutColumn[i].ColumnOrder;
-                column.LayoutId = Layout;
-                Layout.LayoutColumn.Add(column);
+                column.LayoutId = layout;
+                layout.LayoutColumn.Add(column);
             }
-            layoutService.EditLayout(Layout);
-            returnmessage.IsError = false;
-            returnmessage.LayoutId = info.LayoutId;
-            return returnmessage;
+            layoutService.EditLayout(layout);
+            result.IsError = false;
+            result.LayoutId = info.LayoutId;
+            return result;
         }
         /// <summary>
         /// 门户页面布局管理删除方法

@@ -122,9 +122,7 @@ namespace VALRELIO.Portal.Controllers
             IModuleTreeService service = ServiceFactory.GetService<IModuleTreeService>();
             Criteria criteria = new Criteria();
             criteria.AddSort("Level", false).AddSort("OrderNo", false).AddSort("ID", false).SetFilter(Filter.Equal("IsBizComponent", true));
-            IList<ModuleTree> list = service.GetEntityList(criteria);
-
-            return list;
+            return service.GetEntityList(criteria);
         }
         #endregion
 
@@ -145,21 +143,21 @@ namespace VALRELIO.Portal.Controllers
             criteria.AddSort("Level", false).AddSort("OrderNo", false).AddSort("ID", false);
             IList<ModuleTree> list = service.GetEntityList(criteria);
 
-            Dictionary<string, Ext.Net.TreeNode> tempNode = new Dictionary<string, Ext.Net.TreeNode>(list.Count);
+            Dictionary<string, Ext.Net.TreeNode> nodesById = new Dictionary<string, Ext.Net.TreeNode>(list.Count);
 
             foreach (ModuleTree cat in list)
             {
                 Ext.Net.TreeNode node = CreateModuleCategoryNode(cat);
-                if (tempNode.ContainsKey(cat.PID.ToString()))
+                if (nodesById.ContainsKey(cat.PID.ToString()))
                 {
-                    Ext.Net.TreeNode parent = tempNode[cat.PID.ToString()];
+                    Ext.Net.TreeNode parent = nodesById[cat.PID.ToString()];
                     parent.Nodes.Add(node);
                 }
                 else
                 {
                     nodes.Add(node);
                 }
-                tempNode.Add(node.NodeID, node);
+                nodesById.Add(node.NodeID, node);
             }
             return nodes.ToJson();
 
@@ -172,8 +170,7 @@ namespace VALRELIO.Portal.Controllers
         /// <returns>树节点</returns>
         private Ext.Net.TreeNode CreateModuleCategoryNode(ModuleTree cat)
         {
-            Ext.Net.TreeNode node = null;
-            node = new Ext.Net.TreeNode();
+            Ext.Net.TreeNode node = new Ext.Net.TreeNode();
             node.Leaf = cat.IsLeaf;//是否叶子结点
             string categoryCode = "'" + cat.FullCode.ToString() + "'";
             string isBizComponent = "'" + cat.IsBizComponent.ToString() + "'";
@@ -379,19 +376,19 @@ namespace VALRELIO.Portal.Controllers
         public ModuleInfo Move(long categoryId, string[] moduleIds, string categoryCode)
         {
             ModuleInfo result = new ModuleInfo();
-            Module moduleInfo;
+            Module module;
             IModuleService service;
             foreach (string moduleId in moduleIds)
             {
-                moduleInfo = new Module();
-                moduleInfo.ModuleId = Convert.ToInt64(moduleId);
-                moduleInfo.BizFullcode = categoryCode;
-                moduleInfo.ModuleCategory = new ModuleTree();
-                moduleInfo.ModuleCategory.ID = categoryId;
-                moduleInfo.BizFullcode = categoryCode;
+                module = new Module();
+                module.ModuleId = Convert.ToInt64(moduleId);
+                module.BizFullcode = categoryCode;
+                module.ModuleCategory = new ModuleTree();
+                module.ModuleCategory.ID = categoryId;
+                module.BizFullcode = categoryCode;
 
                 service = ServiceFactory.GetService<IModuleService>();
-                service.SaveChanges(moduleInfo);
+                service.SaveChanges(module);
             }
             result.IsError = false;
             return result;
@@ -405,7 +402,7 @@ namespace VALRELIO.Portal.Controllers
         [UIAction]
         public string SearchModules(ModuleParamInfo param)
         {
-            ArrayList nodeids = new ArrayList();
+            ArrayList addedNodeIds = new ArrayList();
             Criteria criteria = new Criteria();
 
             Filter filter = Filter.Equal("Deleted", false);
@@ -432,12 +429,12 @@ namespace VALRELIO.Portal.Controllers
             string nodeIds = "";
             foreach (Module entity in entities)
             {
-                IList<ModuleTree> rtmoduleTree = moduleTreeService.GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", entity.BizFullcode)));
-                if (rtmoduleTree != null && rtmoduleTree.Count > 0)
+                IList<ModuleTree> moduleTrees = moduleTreeService.GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", entity.BizFullcode)));
+                if (moduleTrees != null && moduleTrees.Count > 0)
                 {
-                    long nodeid = rtmoduleTree[0].ID;
-                    if (!nodeids.Contains(nodeid)) {
-                        nodeids.Add(nodeid);
+                    long nodeid = moduleTrees[0].ID;
+                    if (!addedNodeIds.Contains(nodeid)) {
+                        addedNodeIds.Add(nodeid);
                         if (nodeIds.Length > 0)
                         {
                             nodeIds += ",";
@@ -480,8 +477,7 @@ namespace VALRELIO.Portal.Controllers
             IModuleService service = ServiceFactory.GetService<IModuleService>();
             IPagedList<Module> list = service.GetPagedEntityList(criteria, param.PageSize, param.PageIndex);
 
-            PagedDTOList<ModuleInfo> dtoList = ModuleInfo.ConvertToPagedDTOList(list);
-            return dtoList;
+            return ModuleInfo.ConvertToPagedDTOList(list);
         }
 
 
@@ -524,8 +520,7 @@ namespace VALRELIO.Portal.Controllers
 
             criteria.SetFilter(filter);
             IModuleService service = ServiceFactory.GetService<IModuleService>();
-            IPagedList<Module> list = service.GetPagedEntityList(criteria, param.PageSize, param.PageIndex);
-            return list;
+            return service.GetPagedEntityList(criteria, param.PageSize, param.PageIndex);
         }
 
         /// <summary>
@@ -538,16 +533,16 @@ namespace VALRELIO.Portal.Controllers
         public bool Restore(long[] arrId, long categoryId, string categoryCode)
         {
             IModuleService service = ServiceFactory.GetService<IModuleService>();
-            Module info;
+            Module module;
             foreach (long Id in arrId)
             {
-                info = new Module();
-                info.ModuleId = Id;
-                info.ModuleCategory = new ModuleTree();
-                info.ModuleCategory.ID = categoryId;
-                info.Deleted = false;
-                info.BizFullcode = categoryCode;
-                service.SaveChanges(info);
+                module = new Module();
+                module.ModuleId = Id;
+                module.ModuleCategory = new ModuleTree();
+                module.ModuleCategory.ID = categoryId;
+                module.Deleted = false;
+                module.BizFullcode = categoryCode;
+                service.SaveChanges(module);
             }
             return true;
         }
@@ -615,7 +610,7 @@ namespace VALRELIO.Portal.Controllers
         {
             var service = ServiceFactory.GetService<IModuleService>();
             var module = service.GetModule(id);
-            var dto = new SimpleModule()
+            return new SimpleModule()
             {
                 Id = id,
                 Code = module.ModuleCode,
@@ -623,7 +618,6 @@ namespace VALRELIO.Portal.Controllers
                 Link = module.LinkUrl,
                 Type = module.ModuleType.ModuleTypeID
             };
-            return dto;
         }
     }
 

@@ -31,8 +31,7 @@ namespace VALRELIO.Portal.Controllers
         {
             IModuleTypeService moduleTypeService = ServiceFactory.GetService<IModuleTypeService>();
 
-            IList<ModuleType> list = moduleTypeService.GetEntityList(null);
-            return list;
+            return moduleTypeService.GetEntityList(null);
         }
     }
 

@@ -143,8 +143,8 @@ namespace VALRELIO.Portal.Biz.DTO
                 {
                     if (string.IsNullOrEmpty(Runtime.Core.SystemInfo.Instance.GetDefine("debug")) || !Runtime.Core.SystemInfo.Instance.GetDefine("debug").ToLower().Equals("true"))
                     {
-                        var f0 = ms.GetPermissionFilter("VALRELIO.Portal.Module");
-                        ca.SetFilter(f0);
+                        var permissionFilter = ms.GetPermissionFilter("VALRELIO.Portal.Module");
+                        ca.SetFilter(permissionFilter);
                     }
                 }
                 IModuleService service = ServiceFactory.GetService<IModuleService>();

@@ -13,12 +13,12 @@ namespace VALRELIO.Portal.Biz.Util
         /// <summary>
         /// 将对象转换成列表
         /// </summary>
-        public static List<T> ConvertToList<T>(T[] TArray)
+        public static List<T> ConvertToList<T>(T[] array)
         {
             List<T> oList = new List<T>();
-            if (TArray == null || TArray.Length == 0)
+            if (array == null || array.Length == 0)
                 return oList;
-            foreach (T aValue in TArray)
+            foreach (T aValue in array)
             {
                 oList.Add(aValue);
             }

@@ -20,20 +20,20 @@ namespace VALRELIO.Portal.Biz.DTO
 
         public static FastMenuItemDTO Convert(VALRELIO.Portal.Entities.FastMenuItem entity)
         {
-            var mode=new FastMenuItemDTO();
-            mode.ID = entity.ID;
+            var dto=new FastMenuItemDTO();
+            dto.ID = entity.ID;
             var service = VALRELIO.Runtime.Biz.Service.ServiceFactory.GetService<VALRELIO.Portal.Services.IMenuItemService>();
             var item = service.GetEntity(entity.MenuItem.ID);
-            mode.MenuItemID = item.ID;
-            mode.MenuItemName = item.Name;
-            mode.FastMenuID = entity.FastMenu.ID;
-            mode.Order = entity.OrderNo;
+            dto.MenuItemID = item.ID;
+            dto.MenuItemName = item.Name;
+            dto.FastMenuID = entity.FastMenu.ID;
+            dto.Order = entity.OrderNo;
             if (entity.FastMenu.Frame != null)
             {
-                mode.FrameID = entity.FastMenu.Frame.ID;
+                dto.FrameID = entity.FastMenu.Frame.ID;
             }
             
-            return mode;
+            return dto;
         }
     }
 }

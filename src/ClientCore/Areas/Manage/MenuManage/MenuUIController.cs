@@ -85,9 +85,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage{
         public MenuDTO Modify(MenuDTO dto)
 		{
 			
-			MenuDTO msg = ModifyDTO(dto);
-
-            return msg;
+			return ModifyDTO(dto);
 		}
 
         private MenuDTO ModifyDTO(MenuDTO dto)
@@ -114,8 +112,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage{
 
             entity = service.Modify(entity);
 
-            MenuDTO msg = MenuDTO.Convert(entity);
-            return msg;
+            return MenuDTO.Convert(entity);
         }
 
         private List<MenuItemDTO> collectChangedMenuItemDTO(MenuItemDTO dto)
@@ -228,19 +225,15 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage{
         [UIActionAttribute]
         public MenuDTO LoadFastMenu(long frameId, long deptId = -1)
         {
-            MenuDTO msg;
             IFastMenuItemService service = ServiceFactory.GetService<IFastMenuItemService>();
-            msg = service.LoadFastMenu(frameId, deptId);
-            return msg;
+            return service.LoadFastMenu(frameId, deptId);
         }
 
         [UIActionAttribute]
         public MenuDTO ModifyFastMenu(MenuDTO dto, long deptId = -1)
         {
-            MenuDTO msg;
             IFastMenuItemService service = ServiceFactory.GetService<IFastMenuItemService>();
-            msg = service.ModifyFastMenu(dto, deptId);
-            return msg;
+            return service.ModifyFastMenu(dto, deptId);
         }
 
         public bool SynchronizeModulePage(ModulePageDTO modulePageDTO)
@@ -302,39 +295,39 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage{
                 cri.SetFilter(Filter.Equal("FullCode",modulePageDTO.BizFullCode));
 
 
-                IList<VALRELIO.Services.Common.Entities.ModuleTree> list3 = service.GetEntityList(cri);
+                IList<VALRELIO.Services.Common.Entities.ModuleTree> matchingNodes = service.GetEntityList(cri);
 
-                if (list3.Count > 0)
+                if (matchingNodes.Count > 0)
                 {
 
-                    VALRELIO.Services.Common.Entities.ModuleTree entity = list3[0];
+                    VALRELIO.Services.Common.Entities.ModuleTree entity = matchingNodes[0];
 
-                    List<VALRELIO.Services.Common.Entities.ModuleTree> list2 = new List<VALRELIO.Services.Common.Entities.ModuleTree>();
+                    List<VALRELIO.Services.Common.Entities.ModuleTree> categoryPath = new List<VALRELIO.Services.Common.Entities.ModuleTree>();
 
-                    list2.Add(entity);
+                    categoryPath.Add(entity);
 
                     while (entity.Level > 1)
                     {
                         entity = service.GetEntity(new KeyCriteria<long>(entity.PID));
                         if (entity != null)
                         {
-                            list2.Insert(0, entity);
+                            categoryPath.Insert(0, entity);
                         }
                     }
                     MenuItemDTO fatherDTO = null;
                     MenuItemDTO grandDTO = null;
-                    for (int i = 0; i < list2.Count; i++)
+                    for (int i = 0; i < categoryPath.Count; i++)
                     {
-                        VALRELIO.Services.Common.Entities.ModuleTree te = list2[i];
+                        VALRELIO.Services.Common.Entities.ModuleTree pathNode = categoryPath[i];
                         if (fatherDTO == null)
                         {
-                            fatherDTO = findMenuItem(myDTO.MenuItem, te.Name, i + 1);
+                            fatherDTO = findMenuItem(myDTO.MenuItem, pathNode.Name, i + 1);
                             grandDTO = myDTO.MenuItem;
                         }
                         else
                         {
                             grandDTO = fatherDTO;
-                            fatherDTO = findMenuItem(fatherDTO, te.Name, i + 1);
+                            fatherDTO = findMenuItem(fatherDTO, pathNode.Name, i + 1);
                         }
 
                         if (fatherDTO == null)
@@ -342,9 +335,9 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage{
                             fatherDTO = new MenuItemDTO();
                             fatherDTO.IsChanged = true;
                             fatherDTO.ID = "-1";
-                            fatherDTO.Name = te.Name;
+                            fatherDTO.Name = pathNode.Name;
                             fatherDTO.Level = i + 1;
-                            fatherDTO.PID = te.PID.ToString();
+                            fatherDTO.PID = pathNode.PID.ToString();
                             fatherDTO.IsCategory = true;
 
                             fatherDTO.Order = grandDTO.ChildItem.Count + 1;
@@ -376,8 +369,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.MenuManage{
                                 if (!string.IsNullOrEmpty(mSuffix))
                                 {
                                     System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"^[-]?[1-9]{1}\d*$|^[0]{1}$");
-                                    bool result = r.IsMatch(mSuffix);
-                                    if (result)
+                                    if (r.IsMatch(mSuffix))
                                     {
                                         int tsuffix = Convert.ToInt32(mSuffix);
                                         if (suffix <= tsuffix)

@@ -287,12 +287,12 @@ namespace VALRELIO.Portal.Biz.DTO
             pagedDtoList.PageIndex = lst.PageIndex;
             pagedDtoList.PageSize = lst.PageSize;
             pagedDtoList.TotalCount = lst.TotalCount;
-            System.Collections.Generic.IList<ModuleInfo> creatures = new System.Collections.Generic.List<ModuleInfo>(lst.Entities.Count);
+            System.Collections.Generic.IList<ModuleInfo> moduleInfos = new System.Collections.Generic.List<ModuleInfo>(lst.Entities.Count);
             foreach (VALRELIO.Portal.Entities.Module item in lst.Entities)
             {
-                creatures.Add(ConvertToDTO(item));
+                moduleInfos.Add(ConvertToDTO(item));
             }
-            pagedDtoList.Entities = creatures;
+            pagedDtoList.Entities = moduleInfos;
             return pagedDtoList;
         }
         /// <summary>
