@@ -23,8 +23,8 @@ namespace VALRELIO.Portal.Services
     [Generated]
     protected override PortalPage GetPortPage(decimal MenuItemID, decimal FrameID)
     {
-      VALRELIO.Runtime.Biz.Query.Criteria filter = new Criteria().SetFilter(Filter.Equal("MenuItemId.ID", MenuItemID) & Filter.Equal("Frame.ID", FrameID));
-      IList<PortalPage> list = GetEntityList(filter);
+      VALRELIO.Runtime.Biz.Query.Criteria criteria = new Criteria().SetFilter(Filter.Equal("MenuItemId.ID", MenuItemID) & Filter.Equal("Frame.ID", FrameID));
+      IList<PortalPage> list = GetEntityList(criteria);
       if (list.Count > 0)
       {
         return list[0];

@@ -30,16 +30,16 @@ namespace VALRELIO.Portal.Services
     }
 
     [Generated]
-    protected override void DeleteTWidget(long tWidget)
+    protected override void DeleteTWidget(long tWidgetId)
     {
-      this.DeleteEntity(tWidget);
+      this.DeleteEntity(tWidgetId);
     }
 
     [Generated]
-    protected override void OperateTWidget(long tWidgeteId, string operateType)
+    protected override void OperateTWidget(long tWidgetId, string operateType)
     {
       string prefix = operateType == "forbidden" ? "停用" : "启用";
-      TWidget twidget = GetEntity(tWidgeteId);
+      TWidget twidget = GetEntity(tWidgetId);
       try
       {
         switch (operateType)

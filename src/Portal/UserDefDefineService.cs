@@ -20,7 +20,7 @@ namespace VALRELIO.Portal.Services
     [Generated]
     protected override BaseDTO SetUserDefaultFrame(long frameId, long deptId)
     {
-      BaseDTO reval = new BaseDTO();
+      BaseDTO result = new BaseDTO();
       User usr = VALRELIOUser.CurrentUser;
       // 查询是否存在用户指定的默认设置，如果没有，创建得到设置的默认记录
       UserDefDefine oDefDefine = GetDefaultDFD(usr);
@@ -56,13 +56,13 @@ namespace VALRELIO.Portal.Services
         oDefDefine.Dept = dept;
         this.SaveChanges(oDefDefine);
       }
-      return reval;
+      return result;
     }
 
     [Generated]
     protected override BaseDTO SetUserDefaultLayout(string layoutName)
     {
-      BaseDTO reval = new BaseDTO();
+      BaseDTO result = new BaseDTO();
       User usr = VALRELIOUser.CurrentUser;
       // 查询是否存在用户指定的默认设置，如果没有，创建得到设置的默认记录
       UserDefDefine oDefDefine = GetDefaultDFD(usr);
@@ -80,7 +80,7 @@ namespace VALRELIO.Portal.Services
         oDefDefine.Layout = layoutName;
         this.SaveChanges(oDefDefine);
       }
-      return reval;
+      return result;
     }
 
     [Generated]

@@ -17,9 +17,9 @@ namespace VALRELIO.Portal.Services
     /// 获取门户组件实例的标题
     /// </summary>
     [Generated]
-    protected override string GetWidgetInstanceName(long Arg)
+    protected override string GetWidgetInstanceName(long instanceId)
     {
-      WidgetInstance instance = GetEntity(Arg);
+      WidgetInstance instance = GetEntity(instanceId);
       return instance == null ? null : instance.Title;
     }
 

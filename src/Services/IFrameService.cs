@@ -47,7 +47,7 @@ namespace VALRELIO.Portal.Services
 		
 		[TransactionAttribute(TransactionType.Required)]
 		[GeneratedAttribute]
-		ModuleMenuItemMappingDTO[] GetMenuItemByModule(long FrameID, long[] Modules);
+		ModuleMenuItemMappingDTO[] GetMenuItemByModule(long FrameID, long[] ModuleIDs);
 		#endregion
 		#endregion
 	}

@@ -55,7 +55,7 @@ namespace VALRELIO.Portal.Services
 				/// GeneratedID:29df8a00-f182-426b-9f0b-d56961b6cc30
 				[Transaction(TransactionType.Required)]
 					[GeneratedAttribute]
-        void JunkModule(long moudleId);
+        void JunkModule(long moduleId);
 
 		
 				/// <summary>
@@ -115,7 +115,7 @@ namespace VALRELIO.Portal.Services
 				/// GeneratedID:e7b1843e-539d-4f7d-80a9-d4b664dce0aa
 				[Transaction(TransactionType.Supports)]
 					[GeneratedAttribute]
-        bool IsExistMoudle(string moudleCode);
+        bool IsExistModule(string moduleCode);
 		
 				/// <summary>
 				/// 改变模块的状态

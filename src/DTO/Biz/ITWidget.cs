@@ -56,7 +56,7 @@ namespace VALRELIO.Portal.Services
 				/// GeneratedID:6daeca3f-db1b-4f46-94e6-e578bf9f2601
 				[Transaction(TransactionType.Supports)]
 				[GeneratedAttribute]
-        void DeleteTWidget(long tWidget);
+        void DeleteTWidget(long tWidgetId);
 
 		
 				/// <summary>

@@ -36,7 +36,7 @@ namespace VALRELIO.Portal.Services
 				/// GeneratedID:b98449b8-bba6-4104-a390-ea28427edd72
 				[Transaction(TransactionType.Required)]
 					[GeneratedAttribute]
-        String GetWidgetInstanceName(long Arg);
+        String GetWidgetInstanceName(long instanceId);
 
 		
 				/// <summary>

@@ -166,9 +166,9 @@ namespace VALRELIO.Portal.Services
         [Generated]
         protected override void RemoveWidget(long widgetId)
         {
-            IWidgetInstanceService obj = ServiceFactory.GetService<IWidgetInstanceService>();
-            int result= obj.GetEntityListCount(new Criteria().SetFilter(Filter.Equal("WidgetID.WidgetId", widgetId)));
-            if (result > 0)
+            IWidgetInstanceService widgetInstanceService = ServiceFactory.GetService<IWidgetInstanceService>();
+            int instanceCount= widgetInstanceService.GetEntityListCount(new Criteria().SetFilter(Filter.Equal("WidgetID.WidgetId", widgetId)));
+            if (instanceCount > 0)
             {
                 throw new VALRELIOPortalBizException( "不能删除正在使用的门户组件!");
             }

@@ -17,7 +17,7 @@ namespace VALRELIO.Portal.Services
     [Generated]
     protected abstract long EditTWidget(TWidget tWidget);
     [Generated]
-    protected abstract void DeleteTWidget(long tWidget);
+    protected abstract void DeleteTWidget(long tWidgetId);
     [Generated]
     protected abstract void OperateTWidget(long tWidgetId, string operateType);
     [Generated]
@@ -47,9 +47,9 @@ namespace VALRELIO.Portal.Services
     }
 
     [Generated]
-    void ITWidgetService.DeleteTWidget(long tWidget)
+    void ITWidgetService.DeleteTWidget(long tWidgetId)
     {
-      this.DeleteTWidget(tWidget);
+      this.DeleteTWidget(tWidgetId);
     }
 
     [Generated]

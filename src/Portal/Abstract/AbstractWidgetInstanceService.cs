@@ -13,7 +13,7 @@ namespace VALRELIO.Portal.Services
     protected const string METADATA_NAME = "VALRELIO.Portal.WidgetInstance";
 
     [Generated]
-    protected abstract string GetWidgetInstanceName(long Arg);
+    protected abstract string GetWidgetInstanceName(long instanceId);
     [Generated]
     protected abstract WidgetInstance[] GetWidgetInstancesByColumnID(long ColumnID);
     [Generated]
@@ -31,9 +31,9 @@ namespace VALRELIO.Portal.Services
     }
 
     [Generated]
-    string IWidgetInstanceService.GetWidgetInstanceName(long Arg)
+    string IWidgetInstanceService.GetWidgetInstanceName(long instanceId)
     {
-      string result = this.GetWidgetInstanceName(Arg);
+      string result = this.GetWidgetInstanceName(instanceId);
       return result;
     }
 

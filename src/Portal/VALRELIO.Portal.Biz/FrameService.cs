@@ -48,9 +48,7 @@ namespace VALRELIO.Portal.Services
         [Generated]
         protected override Frame Load(KeyCriteria<long> keyCriteria)
         {
-            Frame frame = null;
-            frame = this.GetEntity(keyCriteria);
-            return frame;
+            return this.GetEntity(keyCriteria);
         }
 
         [Generated]
@@ -58,7 +56,7 @@ namespace VALRELIO.Portal.Services
         {
             if (entity.ID > 0)
             {
-                if (entity.FrameType.Value != "3" && this.Refrence(entity))
+                if (entity.FrameType.Value != FrameType.OrgFrame.Value && this.HasOrgFrameConfig(entity))
                 {
                     throw new VALRELIOPortalBizException("当前门户【" + entity.Name + "】" + "已经配置了组织门户类型无法更改");
                 }
@@ -80,8 +78,7 @@ namespace VALRELIO.Portal.Services
                 }
                 entity.ID = this.InsertEntity(entity);
             }
-            entity = this.GetEntity(entity.ID);
-            return entity;
+            return this.GetEntity(entity.ID);
         }
 
         [Generated]
@@ -111,20 +108,20 @@ namespace VALRELIO.Portal.Services
                 menu.Name = entity.Name;
                 menu.Creator = VALRELIOUser.CurrentUser;
                 menu.ID = ms.InsertEntity(menu);
-                var mfs = ServiceFactory.GetService<IMenuItemService>();
+                var menuItemService = ServiceFactory.GetService<IMenuItemService>();
                 for (int j = 0; j < mis.Count; j++) 
                 {
                     var mi = mis[j];
-                    var pid = mi.ID;
+                    var oldId = mi.ID;
                     mi.ID = -1;
                     mi.Code = mi.Name + "$" + menu.ID;
                     mi.Menu = menu;
-                    long i = mfs.InsertEntity(mi);
+                    long newId = menuItemService.InsertEntity(mi);
                     for (int t = j + 1; t < mis.Count; t++) 
                     {
-                        if (mis[t].PID == pid)
+                        if (mis[t].PID == oldId)
                         {
-                            mis[t].PID = i;
+                            mis[t].PID = newId;
                         }
                     }
                 }
@@ -146,7 +143,7 @@ namespace VALRELIO.Portal.Services
         {
             entity = this.GetEntity(entity.ID);
 
-            if (entity.FrameType.Value == "3" && this.Refrence(entity))
+            if (entity.FrameType.Value == FrameType.OrgFrame.Value && this.HasOrgFrameConfig(entity))
             {
                 throw new VALRELIOPortalBizException("当前门户【" + entity.Name + "】" + "已经配置了组织门户类型无法删除");
             }
@@ -221,15 +218,15 @@ namespace VALRELIO.Portal.Services
             this.SaveChanges(entity);
         }
 
-        private bool Refrence(Frame entity)
+        private bool HasOrgFrameConfig(Frame entity)
         {
-            IOrgFrameConfigService orgfo = ServiceFactory.GetService<IOrgFrameConfigService>();
+            IOrgFrameConfigService orgFrameConfigService = ServiceFactory.GetService<IOrgFrameConfigService>();
             Criteria c = new Criteria();
             Filter filter = null;
             filter = Filter.New("Frame", OperatorType.Equal, entity);
             c.SetFilter(filter);
-            IList<OrgFrameConfig> odfc = orgfo.GetEntityList(c);
-            if (odfc != null && odfc.Count > 0)
+            IList<OrgFrameConfig> orgFrameConfigs = orgFrameConfigService.GetEntityList(c);
+            if (orgFrameConfigs != null && orgFrameConfigs.Count > 0)
             {
                 return true;
             }
@@ -237,10 +234,10 @@ namespace VALRELIO.Portal.Services
         }
 
         [Generated]
-        protected override ModuleMenuItemMappingDTO[] GetMenuItemByModule(long FrameID, long[] Modules)
+        protected override ModuleMenuItemMappingDTO[] GetMenuItemByModule(long FrameID, long[] ModuleIDs)
         {
             List<ModuleMenuItemMappingDTO> list = new List<ModuleMenuItemMappingDTO>();
-            if (Modules != null && Modules.Length > 0)
+            if (ModuleIDs != null && ModuleIDs.Length > 0)
             {
                 var frame = this.GetEntity(FrameID);
                 if (frame == null)
@@ -250,14 +247,14 @@ namespace VALRELIO.Portal.Services
                 List<MenuItem> menuitems = frame.Menu.MenuItems.ToList();
                 if (menuitems.Count <= 0)
                 {
-                    IMenuItemService process = ServiceFactory.GetService<IMenuItemService>();
+                    IMenuItemService menuItemService = ServiceFactory.GetService<IMenuItemService>();
                     var criteria = new Criteria();
                     var filter = Filter.New("Menu", OperatorType.Equal, frame.Menu);
                     filter &= Filter.New("IsLeaf", OperatorType.Equal, true);
                     criteria.SetFilter(filter);
-                    menuitems = process.GetEntityList(criteria).ToList();
+                    menuitems = menuItemService.GetEntityList(criteria).ToList();
                 }
-                foreach (var moduleID in Modules)
+                foreach (var moduleID in ModuleIDs)
                 {
                     foreach (var item in menuitems)
                     {

@@ -26,7 +26,7 @@ namespace VALRELIO.Portal.Services {
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         protected abstract Frame Copy(Frame entity);
         [VALRELIO.Runtime.Core.Loaders.Generated()]
-        protected abstract ModuleMenuItemMappingDTO[] GetMenuItemByModule(long FrameID, long[] Modules);
+        protected abstract ModuleMenuItemMappingDTO[] GetMenuItemByModule(long FrameID, long[] ModuleIDs);
         protected AbstractFrameService(string entityName) : 
                 base(entityName) {
         }
@@ -64,8 +64,8 @@ namespace VALRELIO.Portal.Services {
             return retVal;
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
-        ModuleMenuItemMappingDTO[] IFrameService.GetMenuItemByModule(long FrameID, long[] Modules) {
-            ModuleMenuItemMappingDTO[] retVal = this.GetMenuItemByModule(FrameID, Modules);
+        ModuleMenuItemMappingDTO[] IFrameService.GetMenuItemByModule(long FrameID, long[] ModuleIDs) {
+            ModuleMenuItemMappingDTO[] retVal = this.GetMenuItemByModule(FrameID, ModuleIDs);
             return retVal;
         }
     }

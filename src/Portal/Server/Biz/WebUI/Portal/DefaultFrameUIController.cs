@@ -64,22 +64,22 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
             }
             #endregion
             #region 找到FrameList
-            Filter frameTypeFilter = Filter.New("FrameType",OperatorType.Equal,(FrameType)EnumFactory.ValueOf("VALRELIO.Portal.FrameType", "1"));
-            Filter orgFilter = Filter.New("FrameType",OperatorType.Equal,(FrameType)EnumFactory.ValueOf("VALRELIO.Portal.FrameType", "2"));
+            Filter frameTypeFilter = Filter.New("FrameType",OperatorType.Equal,FrameType.SystemFrame);
+            Filter userFrameFilter = Filter.New("FrameType",OperatorType.Equal,FrameType.UserFrame);
             //找到当前登录用户的情况，个人页面中需要登陆后才可以访问
-            long createrId=-1;
+            long creatorId=-1;
             if(VALRELIOUser.CurrentUser!=null)
             {
-                createrId = VALRELIOUser.CurrentUser.UserId;
+                creatorId = VALRELIOUser.CurrentUser.UserId;
             }
-            orgFilter = orgFilter & Filter.New("Creator",OperatorType.Equal,createrId);
-            frameTypeFilter = frameTypeFilter | orgFilter;
+            userFrameFilter = userFrameFilter & Filter.New("Creator",OperatorType.Equal,creatorId);
+            frameTypeFilter = frameTypeFilter | userFrameFilter;
             frameTypeFilter = frameTypeFilter & Filter.New("Released", OperatorType.Equal, true);
             Criteria criteria = new Criteria().SetFilter(frameTypeFilter).AddSorts(PropertySort.Desc("FrameType"));
             criteria = criteria.AddSorts(PropertySort.Asc("ID"));
             IFrameService frameService = ServiceFactory.GetService<IFrameService>();
             List<Frame> frames = frameService.GetEntityList(criteria) as List<Frame>;
-            int i = 0;
+            int currentFrameIndex = 0;
             if (frames!=null&&frames.Count>0)
             {
                 foreach (Frame frame in frames)
@@ -122,20 +122,20 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
                         {
                             if (deptId == dto.FrameList[j].RelationDept)
                             {
-                                i = j;
+                                currentFrameIndex = j;
                                 break;
                             }
                         }
                         else
                         {
-                            i = j;
+                            currentFrameIndex = j;
                             break;
                         }
                     }
                 }
             #endregion
             #region 根据FrameList找到当前显示的frame
-            Frame currentFrame = FrameInfoDTO.Convert(dto.FrameList[i]);
+            Frame currentFrame = FrameInfoDTO.Convert(dto.FrameList[currentFrameIndex]);
             IMenuService menuService = ServiceFactory.GetService<IMenuService>();
             Menu menu = menuService.GetEntity(currentFrame.Menu.ID);
             currentFrame.Menu = menu;
@@ -143,7 +143,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
             Banner banner = bannerService.GetEntity(currentFrame.Banner.ID);
             currentFrame.Banner = banner;
             FrameInfoDTO currentFrameInfoDTO = FrameInfoDTO.Convert(currentFrame, true, true);
-            currentFrameInfoDTO.RelationDept = dto.FrameList[i].RelationDept;
+            currentFrameInfoDTO.RelationDept = dto.FrameList[currentFrameIndex].RelationDept;
             #endregion
             dto.FrameInfo = currentFrameInfoDTO;
             frameId = currentFrameInfoDTO.ID;
@@ -174,7 +174,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
                         fastMenuDTO = FastMenuDTO.Convert(fastMenu);
                         if (fastMenuDTO != null && fastMenuDTO.FastMenuItems != null && fastMenuDTO.FastMenuItems.Count > 0)
                         {
-                            if (frameInfo.Type == "3")
+                            if (frameInfo.Type == FrameType.OrgFrame.Value)
                             {
                                 fastMenuDTO.Frame.Name = frameInfo.Name;
                             }
@@ -446,7 +446,7 @@ namespace VALRELIO.Portal.Biz.WebUI.Portal
             string title = "";
             if (section.AppSettings["Portal_DefaultPageTitle"].Value != null)
             {
-                title = section.AppSettings["Portal_DefaultPageTitle"].Value.ToString();
+                title = section.AppSettings["Portal_DefaultPageTitle"].Value;
             }
             return title;
         }

@@ -44,13 +44,13 @@ namespace VALRELIO.Portal.Services
 		protected abstract long AddModule(VALRELIO.Portal.Entities.Module module);
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
-		void IModuleService.JunkModule(long moudleId) 
+		void IModuleService.JunkModule(long moduleId) 
 		{
-			JunkModule(moudleId);
+			JunkModule(moduleId);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
-		protected abstract void JunkModule(long moudleId);
+		protected abstract void JunkModule(long moduleId);
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		int IModuleService.DeleteModule(long moduleId) 
@@ -112,14 +112,14 @@ namespace VALRELIO.Portal.Services
 		protected abstract bool RegistModule(string bizFullCode, string moduleCode, string moduleName, string url, string description, bool IsSyncMenu);
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
-		bool IModuleService.IsExistMoudle(string moudleCode) 
+		bool IModuleService.IsExistModule(string moduleCode) 
 		{
-			bool ret = IsExistMoudle(moudleCode);
+			bool ret = IsExistModule(moduleCode);
 			return ret;
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
-		protected abstract bool IsExistMoudle(string moudleCode);
+		protected abstract bool IsExistModule(string moduleCode);
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		int IModuleService.ChangeModuleStatus(string moduleCode, bool IsUsed) 

@@ -62,14 +62,14 @@ namespace VALRELIO.Portal.Services
 			return true;
 		}
 
-		protected override void JunkModule(long moudleId)
+		protected override void JunkModule(long moduleId)
 		{
 			IMenuItemService menuItemService = ServiceFactory.GetService<IMenuItemService>();
 
 			//需要先删除菜单
-			menuItemService.RemoveByModule(moudleId);
+			menuItemService.RemoveByModule(moduleId);
 
-			VALRELIO.Portal.Entities.Module module = this.GetEntity(moudleId);
+			VALRELIO.Portal.Entities.Module module = this.GetEntity(moduleId);
 			module.Deleted = true;
 			module.DeleteDate = DateTime.Now;
 
@@ -156,17 +156,17 @@ namespace VALRELIO.Portal.Services
 			MenuUIController ctl = new MenuUIController();
 			if (isNew)
 			{
-				long rst = this.AddModule(module);
+				long newModuleId = this.AddModule(module);
 				//添加页面
 				if (IsSyncMenu)
 				{
-					page.ID = rst;
+					page.ID = newModuleId;
 					page.PageStatus = ModulePageStatusEnum.Add;
 					page.BizFullCode = module.BizFullcode;
 					ctl.SynchronizeModulePage(page);
 				}
 
-				return rst > 0;
+				return newModuleId > 0;
 			}
 			else
 			{
@@ -175,9 +175,9 @@ namespace VALRELIO.Portal.Services
 			}
 		}
 
-		protected override bool IsExistMoudle(string moudleCode)
+		protected override bool IsExistModule(string moduleCode)
 		{
-			VALRELIO.Portal.Entities.Module module = this.GetModuleByCode(moudleCode);
+			VALRELIO.Portal.Entities.Module module = this.GetModuleByCode(moduleCode);
 			if (module != null)
 			{
 				return true;

@@ -69,12 +69,10 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.BannerManage
         [UIAction]
         public BannerInfoDTO Modify(BannerInfoDTO dto)
         {
-            BannerInfoDTO info;
             Banner banner = BannerInfoDTO.Convert(dto);
             IBannerService bannerService = ServiceFactory.GetService<IBannerService>();
             banner = bannerService.Modify(banner);
-            info = BannerInfoDTO.Convert(banner); 
-            return info;
+            return BannerInfoDTO.Convert(banner);
         }
         /// <summary>
         /// 删除菜单

@@ -115,8 +115,8 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FileManage
             {
                 fullFileNames = Directory.GetFiles(fullPathCheck);
             }
-            List<FileInfoDTO> dto = new List<FileInfoDTO>(fullFileNames.Length);
-            string relationUrl = fullPath.Replace("~/", "");
+            List<FileInfoDTO> dtos = new List<FileInfoDTO>(fullFileNames.Length);
+            string relativeUrl = fullPath.Replace("~/", "");
             // 不能用【fullPathCheck】用于Url的拼接
             string url = getVirtualPath(fullPath);
             if (!string.IsNullOrEmpty(thumbFullPath))
@@ -124,12 +124,12 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FileManage
                 thumbFullPath = thumbFullPath.Replace("~/", "");
                 thumbFullPath = getVirtualPath(thumbFullPath);
             }
-            foreach (string tempFullName in fullFileNames)
+            foreach (string fullFileName in fullFileNames)
             {
-                FileInfo info = new FileInfo(tempFullName);
+                FileInfo info = new FileInfo(fullFileName);
                 FileInfoDTO dtoInfo = new FileInfoDTO();
                 dtoInfo.Name = info.Name;
-                dtoInfo.RelativeUrl = relationUrl+ "/" + info.Name;
+                dtoInfo.RelativeUrl = relativeUrl+ "/" + info.Name;
                 dtoInfo.Url = url + info.Name;
                 if (!string.IsNullOrEmpty(thumbFullPath))
                 {
@@ -141,9 +141,9 @@ namespace VALRELIO.Portal.Biz.WebUI.Manage.FileManage
                 }
                 dtoInfo.Size = (int)info.Length;
                 dtoInfo.Lastmod = info.LastWriteTime;
-                dto.Add(dtoInfo);
+                dtos.Add(dtoInfo);
             }
-            return dto;
+            return dtos;
         }
         /// <summary>
         /// 根据文件名和cookkie得到的参数删除图片
