@@ -25,17 +25,12 @@ namespace VALRELIO.Portal.Services
         [GeneratedAttribute]
         protected override Banner Load(KeyCriteria<long> keyCriteria)
         {
-            Banner retObj = null;
-
-            retObj = GetEntity(keyCriteria);
-
-            return retObj;
+            return GetEntity(keyCriteria);
         }
 
         [GeneratedAttribute]
         protected override bool Delete(Banner entity)
         {
-            BannerInfoDTO bannerInfo = new BannerInfoDTO();
             if (FrameUIController.IsReferenced(entity))
             {
                 throw new VALRELIOPortalBizException("当前标题区已经被使用，删除失败");
@@ -49,8 +44,6 @@ namespace VALRELIO.Portal.Services
         [GeneratedAttribute]
         protected override Banner Modify(Banner entity)
         {
-            IBannerService iService = ServiceFactory.GetService<IBannerService>();
-
             if (entity.ID > 0)
             {
                 SaveChanges(entity); //常规实体保存

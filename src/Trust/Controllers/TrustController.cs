@@ -69,7 +69,7 @@ namespace VALRELIO.Portal.Controllers
              trustInfo.ResultInfo = new BaseDTO();
              try
              {
-                 string currentUrl = VALRELIO.Services.TrustManagement.Services.PlatformFactory.Current.PlatformCode;//人员互信的当前平台ID
+                 string currentPlatformCode = VALRELIO.Services.TrustManagement.Services.PlatformFactory.Current.PlatformCode;//人员互信的当前平台ID
                  IList<Platform> lst = VALRELIO.Services.TrustManagement.Services.PlatformFactory.Current.PlatRelationList;//人员互信的对应平台列表
                  if (lst != null && lst.Count > 0)
                  {
@@ -170,7 +170,7 @@ namespace VALRELIO.Portal.Controllers
                 tmpTree.IsBizComponent = lst[i].IsBizComponent;
                 tmpTree.Code = lst[i].Code;
                 tmpTree.Level = lst[i].Level;
-                TreeModelInfo parentModelTree = findChildrenModelTreeById(rootTree, lst[i].PId);
+                TreeModelInfo parentModelTree = findModelTreeById(rootTree, lst[i].PId);
                 if (parentModelTree != null)
                 {
                     parentModelTree.Children.Add(tmpTree);
@@ -184,7 +184,7 @@ namespace VALRELIO.Portal.Controllers
         }
 
 
-        private TreeModelInfo findChildrenModelTreeById(TreeModelInfo tree, long id)
+        private TreeModelInfo findModelTreeById(TreeModelInfo tree, long id)
         {
             if (tree.Id == id)
             {
@@ -192,7 +192,7 @@ namespace VALRELIO.Portal.Controllers
             }
             foreach (TreeModelInfo item in tree.Children)
             {
-                TreeModelInfo findTree = findChildrenModelTreeById(item, id);
+                TreeModelInfo findTree = findModelTreeById(item, id);
                 if (findTree != null)
                 {
                     return findTree;

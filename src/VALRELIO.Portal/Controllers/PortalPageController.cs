@@ -29,8 +29,7 @@ namespace VALRELIO.Portal.Controllers
         public IList<PortalPage> GetPortalPages()
         {
             IPortalPageService _service = ServiceFactory.GetService<IPortalPageService>();
-            var result = _service.GetEntityList(null);
-            return result;
+            return _service.GetEntityList(null);
         }
 
         public IList<PortalPage> GetPortalPages(long frameId)
@@ -39,8 +38,7 @@ namespace VALRELIO.Portal.Controllers
             IPortalPageService _service = ServiceFactory.GetService<IPortalPageService>();
             Criteria c = new Criteria();
             c.SetFilter(Filter.Equal("Frame.ID", frameId));
-            var pagelist = _service.GetEntityList(c);
-            return pagelist;
+            return _service.GetEntityList(c);
         }
 
         [UIAction]
@@ -82,8 +80,7 @@ namespace VALRELIO.Portal.Controllers
 
                     );
 
-            IList<PortalPage> pagelist = _service.GetEntityList(c);
-            return pagelist;
+            return _service.GetEntityList(c);
         }
 
         [UIAction]
@@ -112,7 +109,7 @@ namespace VALRELIO.Portal.Controllers
          
         }
 
-        private PortalPageDetailInfo GetPortalPageByMenuID(long MenuID, long FrameID, long DeptID, bool isGetherit)
+        private PortalPageDetailInfo GetPortalPageByMenuID(long MenuID, long FrameID, long DeptID, bool isOwnPage)
         {
             PortalPageDetailInfo portalinfo = new PortalPageDetailInfo();
             if (MenuID == -1)
@@ -165,7 +162,7 @@ namespace VALRELIO.Portal.Controllers
                 }
             }
             //插入小窗体数据
-            portalinfo.Instances = GetWidgetInstanceByPage(lstSimplePage, isGetherit);
+            portalinfo.Instances = GetWidgetInstanceByPage(lstSimplePage, isOwnPage);
 
             return portalinfo;
         }
@@ -197,7 +194,7 @@ namespace VALRELIO.Portal.Controllers
             return iList;
         }
 
-        private IList<WidgetInstanceInfo> GetWidgetInstanceByPage(IList<SimplePageInfo> lstSimplePage, bool isGetherit)
+        private IList<WidgetInstanceInfo> GetWidgetInstanceByPage(IList<SimplePageInfo> lstSimplePage, bool isOwnPage)
         {
             IList<WidgetInstanceInfo> lstWidgetInstance = new List<WidgetInstanceInfo>();
 
@@ -218,7 +215,7 @@ namespace VALRELIO.Portal.Controllers
                     oWidget.Inherit = page.Inherit;
                     oWidget.OrderNo = page.OrderNo;
                     oWidget.TemplateContent = page.TemplateContent;
-                    if (isGetherit)
+                    if (isOwnPage)
                     {
                         if (page.ParentInstanceID != 0)
                         {
@@ -255,18 +252,18 @@ namespace VALRELIO.Portal.Controllers
         [UIAction]
         public UserInfo GetCurrentUser()
         {
-            UserInfo curentUser = new UserInfo();
+            UserInfo currentUser = new UserInfo();
             if (VALRELIOUser.CurrentUser == null)
             {
-                curentUser.IsAdmin = false;
-                curentUser.UserId = -1;
+                currentUser.IsAdmin = false;
+                currentUser.UserId = -1;
             }
             else
             {
-                curentUser.UserId = VALRELIOUser.CurrentUser.UserId;
-                curentUser.IsAdmin = (VALRELIOUser.CurrentUser.UserId == 0) ? true : false;
+                currentUser.UserId = VALRELIOUser.CurrentUser.UserId;
+                currentUser.IsAdmin = (VALRELIOUser.CurrentUser.UserId == 0) ? true : false;
             }
-            return curentUser;
+            return currentUser;
         }
 
 
@@ -278,9 +275,7 @@ namespace VALRELIO.Portal.Controllers
             {
                 IPortalPageService _service = ServiceFactory.GetService<IPortalPageService>();
 
-                PortalPage _entity = _service.GetEntity(PageId);
-
-                return _entity;
+                return _service.GetEntity(PageId);
             }
             catch (Exception exp)
             {
@@ -303,20 +298,20 @@ namespace VALRELIO.Portal.Controllers
                 PortalPage oOldPage = portalPageService.GetPortPage(Convert.ToDecimal(PageInfo.MenuId), Convert.ToDecimal(PageInfo.FrameId));
                 if (oOldPage != null)
                 {
-                    var temp = portalPageService.GetEntity(oOldPage.PageId);
-                    RemovePortalPage(portalPageService, widgetInstanceService, temp);
+                    var oldPage = portalPageService.GetEntity(oOldPage.PageId);
+                    RemovePortalPage(portalPageService, widgetInstanceService, oldPage);
                 }
                 PortalPage page = new PortalPage();
                 page.LayoutID = oCopyPage.LayoutID;
-                page.MenuItemId = new MenuItem { ID = Convert.ToInt64(PageInfo.MenuId) };
-                page.Frame = new VALRELIO.Portal.Entities.Frame { ID = Convert.ToInt64(PageInfo.FrameId) };
+                page.MenuItemId = new MenuItem { ID = PageInfo.MenuId };
+                page.Frame = new VALRELIO.Portal.Entities.Frame { ID = PageInfo.FrameId };
                 page.CreateDate = DateTime.Now;
                 page.CreateUser = (VALRELIOUser.CurrentUser == null) ? 0 : VALRELIOUser.CurrentUser.UserId;
                 portalPageService = ServiceFactory.GetService<IPortalPageService>();
                 page.PageId = portalPageService.InsertEntity(page);
 
                 //插入栏目信息
-                CloneLayCoulumn(page, oCopyPage);
+                CloneLayoutColumns(page, oCopyPage);
                 //插入控件实例信息
                 CloneWidgets(page, oCopyPage);
 
@@ -328,7 +323,7 @@ namespace VALRELIO.Portal.Controllers
         private void CloneWidgets(PortalPage newPage, PortalPage page)
         {
             IWidgetInstanceService widgetInstanceService = ServiceFactory.GetService<IWidgetInstanceService>();
-            IColumnService colerService = ServiceFactory.GetService<IColumnService>();
+            IColumnService colService = ServiceFactory.GetService<IColumnService>();
             string[] columnArray = new string[page.LinkPageToColumn.Count];
             for (int i = 0; i < columnArray.Length; i++)
             {
@@ -342,7 +337,7 @@ namespace VALRELIO.Portal.Controllers
                 WidgetInstance widgetInstance = new WidgetInstance();
                 widgetInstance.Title = widget.Title;
                 widgetInstance.WidgetID = widget.WidgetID;
-                widgetInstance.Column = colerService.GetColumnByPageIDOrder(newPage.PageId, widget.Column.OrderNo);
+                widgetInstance.Column = colService.GetColumnByPageIDOrder(newPage.PageId, widget.Column.OrderNo);
                 widgetInstance.PortalPage = newPage;
                 widgetInstance.Createdate = DateTime.Now;
                 widgetInstance.Inherit = widget.Inherit;
@@ -391,8 +386,8 @@ namespace VALRELIO.Portal.Controllers
             }
 
             IPortalPageService _service = ServiceFactory.GetService<IPortalPageService>();
-            IWidgetInstanceService _winsSerivce = ServiceFactory.GetService<IWidgetInstanceService>();
-            IWidgetService _widgetSerivce = ServiceFactory.GetService<IWidgetService>();
+            IWidgetInstanceService _winsService = ServiceFactory.GetService<IWidgetInstanceService>();
+            IWidgetService _widgetService = ServiceFactory.GetService<IWidgetService>();
 
 
             if (!bIsAdmin && portal.Settable == 0)
@@ -416,7 +411,7 @@ namespace VALRELIO.Portal.Controllers
                 _entity.CreateUser = (VALRELIOUser.CurrentUser == null) ? 0 : VALRELIOUser.CurrentUser.UserId;
                 _entity.LayoutID = portal.LayoutID;
                 _service.SaveChanges(_entity);
-                DeleteOutdatedInstance(_winsSerivce, _entity, portal);
+                DeleteOutdatedInstance(_winsService, _entity, portal);
             }
             else
             {
@@ -435,9 +430,9 @@ namespace VALRELIO.Portal.Controllers
 
             _pageDTO.pageId = _entity.PageId;
             //插入栏目信息
-            CloneLayCoulumn(_entity, portal);
+            CloneLayoutColumns(_entity, portal);
             //插入控件实例信息
-            InsertWidgetInstances(_service, _widgetSerivce, _winsSerivce, _entity, portal);
+            InsertWidgetInstances(_service, _widgetService, _winsService, _entity, portal);
 
             _pageDTO.IsError = false;
             _pageDTO.frameId = Convert.ToInt64(portal.FrameID);
@@ -445,7 +440,7 @@ namespace VALRELIO.Portal.Controllers
             return _pageDTO;
         }
 
-        private void CloneLayCoulumn(PortalPage newPage, PortalPage oldPage)
+        private void CloneLayoutColumns(PortalPage newPage, PortalPage oldPage)
         {
             ILayoutService _serviceLayout = ServiceFactory.GetService<ILayoutService>();
             VALRELIO.Portal.Entities.Layout _Layout = _serviceLayout.GetEntity(newPage.LayoutID);
@@ -469,8 +464,8 @@ namespace VALRELIO.Portal.Controllers
         public BaseDTO UpdateInstanceContent(long instanceId, string settings)
         {
             BaseDTO oBaseDTO = new BaseDTO();
-            IWidgetInstanceService winsSerivce = ServiceFactory.GetService<IWidgetInstanceService>();
-            WidgetInstance oInstance = winsSerivce.GetEntity(instanceId);
+            IWidgetInstanceService winsService = ServiceFactory.GetService<IWidgetInstanceService>();
+            WidgetInstance oInstance = winsService.GetEntity(instanceId);
             if (oInstance == null)
             {
                 oBaseDTO.ErrorMsg = "没找对对应的门户组件！";
@@ -482,7 +477,7 @@ namespace VALRELIO.Portal.Controllers
                 oInstance.Settings = settings;
                 //更新子组件
                 UpdateChildInstance(oInstance);
-                winsSerivce.SaveChanges(oInstance);
+                winsService.SaveChanges(oInstance);
                 oBaseDTO.IsError = false;
             }
 
@@ -494,10 +489,10 @@ namespace VALRELIO.Portal.Controllers
         public BaseDTO UpdateInstanceSetting(string[] settings)
         {
             BaseDTO oBaseDTO = new BaseDTO();
-            IWidgetInstanceService winsSerivce = ServiceFactory.GetService<IWidgetInstanceService>();
+            IWidgetInstanceService winsService = ServiceFactory.GetService<IWidgetInstanceService>();
 
             long instanceId = Convert.ToInt64(settings[0].Split('_')[2]);
-            WidgetInstance oInstance = winsSerivce.GetEntity(instanceId);
+            WidgetInstance oInstance = winsService.GetEntity(instanceId);
             if (oInstance == null)
             {
                 oBaseDTO.ErrorMsg = "没有相应实体！";
@@ -510,7 +505,7 @@ namespace VALRELIO.Portal.Controllers
                 oInstance.Inherit = Convert.ToBoolean(settings[3]);
                 //更新子组件
                 UpdateChildInstance(oInstance);
-                winsSerivce.SaveChanges(oInstance);
+                winsService.SaveChanges(oInstance);
                 oBaseDTO.IsError = false;
             }
             return oBaseDTO;
@@ -531,13 +526,13 @@ namespace VALRELIO.Portal.Controllers
 
         private Criteria CreatePageCondition(IList<OrgFrameConfig> lstOrg)
         {
-            long[] deptArray = new long[lstOrg.Count];
+            long[] frameIds = new long[lstOrg.Count];
             for (int i = 0; i < lstOrg.Count; i++)
             {
-                deptArray[i] = lstOrg[i].Frame.ID;
+                frameIds[i] = lstOrg[i].Frame.ID;
             }
             Criteria c = new Criteria();
-            c.SetFilter(Filter.In("Frame.ID", deptArray));
+            c.SetFilter(Filter.In("Frame.ID", frameIds));
             return c;
         }
 
@@ -555,7 +550,7 @@ namespace VALRELIO.Portal.Controllers
                 }
                 else
                 {
-                    CloneWidgeInstance(lstPages, oInstance);
+                    CloneWidgetInstance(lstPages, oInstance);
                 }
             }
             else
@@ -568,26 +563,26 @@ namespace VALRELIO.Portal.Controllers
         private void RemoveWidgetInstance(WidgetInstance oInstance)
         {
 
-            IWidgetInstanceService _winsSerivce = ServiceFactory.GetService<IWidgetInstanceService>();
+            IWidgetInstanceService _winsService = ServiceFactory.GetService<IWidgetInstanceService>();
 
-            _winsSerivce.DeleteWidgetInstanceByFilter(Filter.Equal("ParentInstance.WInstanceId", oInstance.WInstanceId));
+            _winsService.DeleteWidgetInstanceByFilter(Filter.Equal("ParentInstance.WInstanceId", oInstance.WInstanceId));
         }
 
-        private void CloneWidgeInstance(IList<PortalPage> lstPages, WidgetInstance oInstance)
+        private void CloneWidgetInstance(IList<PortalPage> lstPages, WidgetInstance oInstance)
         {
-            IWidgetInstanceService _winsSerivce = ServiceFactory.GetService<IWidgetInstanceService>();
-            IColumnService colSevice = ServiceFactory.GetService<IColumnService>();
+            IWidgetInstanceService _winsService = ServiceFactory.GetService<IWidgetInstanceService>();
+            IColumnService colService = ServiceFactory.GetService<IColumnService>();
             foreach (PortalPage page in lstPages)
             {
                 try
                 {
-                    IList<WidgetInstance> lstWInsatance = _winsSerivce.GetEntityList(new Criteria().
+                    IList<WidgetInstance> lstChildInstances = _winsService.GetEntityList(new Criteria().
                         SetFilter(Filter.Equal("PortalPage.PageId", page.PageId) & Filter.Equal("ParentInstance.WInstanceId", oInstance.WInstanceId)));
 
-                    if (lstWInsatance == null || lstWInsatance.Count == 0)
+                    if (lstChildInstances == null || lstChildInstances.Count == 0)
                     {
 
-                        IList<Column> lstColumns = colSevice.GetEntityList(new Criteria().SetFilter(Filter.Equal("PortalPageId.PageId", page.PageId)));
+                        IList<Column> lstColumns = colService.GetEntityList(new Criteria().SetFilter(Filter.Equal("PortalPageId.PageId", page.PageId)));
                         if (lstColumns != null && lstColumns.Count > 0)
                         {
                             WidgetInstance childInstance = new WidgetInstance();
@@ -601,17 +596,17 @@ namespace VALRELIO.Portal.Controllers
                             childInstance.Column = lstColumns[0];
                             childInstance.Createdate = DateTime.Now;
                             childInstance.OrderNo = oInstance.OrderNo;
-                            _winsSerivce.InsertEntity(childInstance);
+                            _winsService.InsertEntity(childInstance);
                         }
                     }
                     else
                     {
-                        foreach (WidgetInstance childInstance in lstWInsatance)
+                        foreach (WidgetInstance childInstance in lstChildInstances)
                         {
                             childInstance.Title = oInstance.Title;
                             childInstance.Height = oInstance.Height;
                             childInstance.Settings = oInstance.Settings;
-                            _winsSerivce.SaveChanges(childInstance);
+                            _winsService.SaveChanges(childInstance);
                         }
                     }
                 }
@@ -622,7 +617,7 @@ namespace VALRELIO.Portal.Controllers
             }
         }
 
-        private void CloneLayCoulumn(PortalPage page, PortalPageInfo portal)
+        private void CloneLayoutColumns(PortalPage page, PortalPageInfo portal)
         {
             ILayoutService _serviceLayout = ServiceFactory.GetService<ILayoutService>();
             VALRELIO.Portal.Entities.Layout _Layout = _serviceLayout.GetEntity(page.LayoutID);
@@ -642,15 +637,15 @@ namespace VALRELIO.Portal.Controllers
             }
         }
 
-        private void InsertWidgetInstances(IPortalPageService _service, IWidgetService _widgetSerivce, IWidgetInstanceService _winsSerivce, PortalPage page, PortalPageInfo portal)
+        private void InsertWidgetInstances(IPortalPageService _service, IWidgetService _widgetService, IWidgetInstanceService _winsService, PortalPage page, PortalPageInfo portal)
         {
             try
             {
-                IColumnService colSevice = ServiceFactory.GetService<IColumnService>();
+                IColumnService colService = ServiceFactory.GetService<IColumnService>();
                 WidgetInstance _wInstanceEntity;
                 foreach (WidgetInstanceInfo widget in portal.Instances)
                 {
-                    _wInstanceEntity = _winsSerivce.GetEntityWithLob(widget.ZoneID, "Settings");
+                    _wInstanceEntity = _winsService.GetEntityWithLob(widget.ZoneID, "Settings");
                     string settings = "";
                     if (_wInstanceEntity != null && _wInstanceEntity.Settings != null)
                     {
@@ -658,7 +653,7 @@ namespace VALRELIO.Portal.Controllers
                     }
                     if (_wInstanceEntity == null || _wInstanceEntity.PortalPage.PageId != page.PageId)
                     {
-                        var oWidget = _widgetSerivce.GetEntity(widget.WidgetID);
+                        var oWidget = _widgetService.GetEntity(widget.WidgetID);
 
                         if (oWidget != null)
                         {
@@ -667,18 +662,18 @@ namespace VALRELIO.Portal.Controllers
                             _wInstanceEntity.Title = widget.Title;
                             _wInstanceEntity.WidgetID = oWidget;
                             _wInstanceEntity.Height = widget.Height;
-                            _wInstanceEntity.Column = colSevice.GetColumnByPageIDOrder(page.PageId, widget.WidgetZoneIndex);
+                            _wInstanceEntity.Column = colService.GetColumnByPageIDOrder(page.PageId, widget.WidgetZoneIndex);
                             _wInstanceEntity.Createdate = DateTime.Now;
                             _wInstanceEntity.Inherit = widget.Inherit;
                             _wInstanceEntity.PortalPage = page;
-                            _wInstanceEntity.ParentInstance = _winsSerivce.GetEntity(widget.ParentInstanceID);
+                            _wInstanceEntity.ParentInstance = _winsService.GetEntity(widget.ParentInstanceID);
                             _wInstanceEntity.OrderNo = widget.OrderNo;
                             if (settings == "" && _wInstanceEntity.WidgetID != null && _wInstanceEntity.WidgetID.DefaultSettings != null)
                             {
                                 settings = _wInstanceEntity.WidgetID.DefaultSettings;
                             }
                             _wInstanceEntity.Settings = settings;
-                            _wInstanceEntity.WInstanceId = _winsSerivce.InsertEntity(_wInstanceEntity);
+                            _wInstanceEntity.WInstanceId = _winsService.InsertEntity(_wInstanceEntity);
                         }
 
                     }
@@ -686,12 +681,12 @@ namespace VALRELIO.Portal.Controllers
                     {
                         _wInstanceEntity.Title = widget.Title;
                         _wInstanceEntity.Height = widget.Height;
-                        _wInstanceEntity.Column = colSevice.GetColumnByPageIDOrder(page.PageId, widget.WidgetZoneIndex);
+                        _wInstanceEntity.Column = colService.GetColumnByPageIDOrder(page.PageId, widget.WidgetZoneIndex);
                         _wInstanceEntity.Inherit = widget.Inherit;
                         _wInstanceEntity.OrderNo = widget.OrderNo;
                         _wInstanceEntity.PortalPage = page;
-                        _wInstanceEntity.ParentInstance = _winsSerivce.GetEntity(widget.ParentInstanceID);
-                        _winsSerivce.SaveChanges(_wInstanceEntity);
+                        _wInstanceEntity.ParentInstance = _winsService.GetEntity(widget.ParentInstanceID);
+                        _winsService.SaveChanges(_wInstanceEntity);
                     }
                     if (_wInstanceEntity != null)
                     {
@@ -705,14 +700,14 @@ namespace VALRELIO.Portal.Controllers
             }
         }
 
-        private void DeleteOutdatedInstance(IWidgetInstanceService _winsSerivce, PortalPage page, PortalPageInfo portal)
+        private void DeleteOutdatedInstance(IWidgetInstanceService _winsService, PortalPage page, PortalPageInfo portal)
         {
             if (portal == null || portal.Instances == null || portal.Instances.Count == 0)
             {
                 return;
             }
 
-            IList<WidgetInstance> instances = _winsSerivce.GetEntityList(new Criteria().SetFilter(Filter.Equal("PortalPage", page.PageId)));
+            IList<WidgetInstance> instances = _winsService.GetEntityList(new Criteria().SetFilter(Filter.Equal("PortalPage", page.PageId)));
             if (instances == null || instances.Count == 0)
             {
                 return;
@@ -732,8 +727,8 @@ namespace VALRELIO.Portal.Controllers
                 }
                 if (!matched)
                 {
-                    _winsSerivce.DeleteWidgetInstanceByFilter(Filter.Equal("ParentInstance", instance.WInstanceId));
-                    _winsSerivce.DeleteWidgetInstanceByFilter(Filter.Equal("WInstanceId", instance.WInstanceId));
+                    _winsService.DeleteWidgetInstanceByFilter(Filter.Equal("ParentInstance", instance.WInstanceId));
+                    _winsService.DeleteWidgetInstanceByFilter(Filter.Equal("WInstanceId", instance.WInstanceId));
                 }
             }
         }
@@ -742,7 +737,7 @@ namespace VALRELIO.Portal.Controllers
         {
             //删除首页布局及其控件信息
             IPortalPageService _service = ServiceFactory.GetService<IPortalPageService>();
-            IWidgetInstanceService _winsSerivce = ServiceFactory.GetService<IWidgetInstanceService>();
+            IWidgetInstanceService _winsService = ServiceFactory.GetService<IWidgetInstanceService>();
 
             Criteria c = new Criteria();
             c.SetFilter(Filter.Equal("Frame.ID", frameId));
@@ -751,23 +746,23 @@ namespace VALRELIO.Portal.Controllers
             {
                 foreach (PortalPage page in lstPages)
                 {
-                    RemovePortalPage(_service, _winsSerivce, page);
+                    RemovePortalPage(_service, _winsService, page);
                 }
             }
         }
 
-        private void RemovePortalPage(IPortalPageService _service, IWidgetInstanceService _winsSerivce, PortalPage page)
+        private void RemovePortalPage(IPortalPageService _service, IWidgetInstanceService _winsService, PortalPage page)
         {
             IList<Column> columns = page.LinkPageToColumn;
             //删除子组件实例信息
-            IList<WidgetInstance> instances = _winsSerivce.GetEntityList(new Criteria().
+            IList<WidgetInstance> instances = _winsService.GetEntityList(new Criteria().
                        SetFilter(Filter.Equal("PortalPage.PageId", page.PageId)));
             foreach (WidgetInstance instance in instances)
             {
-                _winsSerivce.DeleteWidgetInstanceByFilter(Filter.Equal("ParentInstance.WInstanceId", instance.WInstanceId));
+                _winsService.DeleteWidgetInstanceByFilter(Filter.Equal("ParentInstance.WInstanceId", instance.WInstanceId));
             }
 
-            _winsSerivce.DeleteWidgetInstanceByFilter(Filter.Equal("PortalPage.PageId", page.PageId));
+            _winsService.DeleteWidgetInstanceByFilter(Filter.Equal("PortalPage.PageId", page.PageId));
             ServiceFactory.GetService<IColumnService>().DeleteColumnByFilter(Filter.Equal("PortalPageId.PageId", page.PageId));
 
             _service.DeleteEntity(page.PageId);
@@ -781,13 +776,13 @@ namespace VALRELIO.Portal.Controllers
 
             IPortalPageService _service = ServiceFactory.GetService<IPortalPageService>();
             IColumnService colService = ServiceFactory.GetService<IColumnService>();
-            IWidgetInstanceService _winsSerivce = ServiceFactory.GetService<IWidgetInstanceService>();
+            IWidgetInstanceService _winsService = ServiceFactory.GetService<IWidgetInstanceService>();
             Criteria c = new Criteria();
             c.SetFilter(Filter.In("PortalPageId.PageId", arrpageID));
             IList<Column> listCol = colService.GetEntityList(c);
-            foreach (Column temp in listCol)
+            foreach (Column column in listCol)
             {
-                _winsSerivce.DeleteWidgetInstanceByFilter(Filter.In("Column.Column_Id", new string[] { temp.Column_Id.ToString() }));
+                _winsService.DeleteWidgetInstanceByFilter(Filter.In("Column.Column_Id", new string[] { column.Column_Id.ToString() }));
             }
             colService.DeleteColumnByFilter(Filter.In("PortalPageId.PageId", arrpageID));
             for (int i = 0; i < arrpageID.Length; i++)
@@ -806,7 +801,7 @@ namespace VALRELIO.Portal.Controllers
         {
             IOrgFrameConfigService _frameConfService = ServiceFactory.GetService<IOrgFrameConfigService>();
             IDeptService _deptService = ServiceFactory.GetService<IDeptService>();
-            IPortalPageService _pageServic = ServiceFactory.GetService<IPortalPageService>();
+            IPortalPageService _pageService = ServiceFactory.GetService<IPortalPageService>();
 
             IList<OrgFrameConfig> lstOrg = _frameConfService.GetEntityList(new Criteria().SetFilter(Filter.Equal("Frame.ID", frameID)));
             if (lstOrg == null || lstOrg.Count < 1 || lstOrg[0].Dept == null)
@@ -829,8 +824,7 @@ namespace VALRELIO.Portal.Controllers
             }
 
             c = CreatePageCondition(lstOrg);
-            IList<PortalPage> lstPage = _pageServic.GetEntityList(c);
-            return lstPage;
+            return _pageService.GetEntityList(c);
         }
 
 

@@ -229,8 +229,7 @@ namespace VALRELIO.Portal.Services
                 menu.User = VALRELIOUser.CurrentUser;
                 menu.Frame = f;
                 menu.Dept = dept;
-                long id = fmenuService.InsertEntity(menu);
-                menu.ID = id;
+                menu.ID = fmenuService.InsertEntity(menu);
             }
             else
             {

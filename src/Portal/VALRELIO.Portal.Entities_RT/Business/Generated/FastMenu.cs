@@ -71,7 +71,7 @@ namespace VALRELIO.Portal.Entities
 		/// </summary>
 		public IList<VALRELIO.Portal.Entities.FastMenuItem > FastMenuItem
 		{
-			get { return (IList<VALRELIO.Portal.Entities.FastMenuItem >)this.GetList<VALRELIO.Portal.Entities.FastMenuItem >( P_FastMenuItem ); }
+			get { return this.GetList<VALRELIO.Portal.Entities.FastMenuItem >( P_FastMenuItem ); }
 		}
 		/// <summary>
 		///菜单编号

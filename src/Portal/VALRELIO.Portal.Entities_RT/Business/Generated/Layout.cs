@@ -123,7 +123,7 @@ namespace VALRELIO.Portal.Entities
 		/// </summary>
 		public IList<VALRELIO.Portal.Entities.LayoutColumn > LayoutColumn
 		{
-			get { return (IList<VALRELIO.Portal.Entities.LayoutColumn >)this.GetList<VALRELIO.Portal.Entities.LayoutColumn >( P_LayoutColumn ); }
+			get { return this.GetList<VALRELIO.Portal.Entities.LayoutColumn >( P_LayoutColumn ); }
 		}
 
 		#endregion

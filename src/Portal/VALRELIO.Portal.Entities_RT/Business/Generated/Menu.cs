@@ -70,7 +70,7 @@ namespace VALRELIO.Portal.Entities
 		/// </summary>
 		public IList<VALRELIO.Portal.Entities.MenuItem > MenuItems
 		{
-			get { return (IList<VALRELIO.Portal.Entities.MenuItem >)this.GetList<VALRELIO.Portal.Entities.MenuItem >( P_MenuItems ); }
+			get { return this.GetList<VALRELIO.Portal.Entities.MenuItem >( P_MenuItems ); }
 		}
 		/// <summary>
 		///创建者

@@ -101,8 +101,7 @@ namespace VALRELIO.Portal.Controllers
             //查询条件
             Criteria oCriteria = new Criteria();
             oCriteria.AddSortsAsc("Id");
-            TWidget[] results = tWidgetService.GetAllTWidget(oCriteria); ;
-            resultInfo.ResultData = results;
+            resultInfo.ResultData = tWidgetService.GetAllTWidget(oCriteria);
 
             resultInfo.ResultInfo.IsError = false;
             return resultInfo;
@@ -123,8 +122,7 @@ namespace VALRELIO.Portal.Controllers
             //查询条件
             Criteria oCriteria = new Criteria();
             oCriteria.SetFilter(Filter.Like("Tname", param.Tname));
-            TWidget[] results = tWidgetService.GetAllTWidget(oCriteria); ;
-            resultInfo.ResultData = results;
+            resultInfo.ResultData = tWidgetService.GetAllTWidget(oCriteria);
 
             resultInfo.ResultInfo.IsError = false;
             return resultInfo;

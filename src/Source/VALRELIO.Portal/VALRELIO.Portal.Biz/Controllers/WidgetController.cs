@@ -89,14 +89,14 @@ namespace VALRELIO.Portal.Controllers
             oCriteria.AddSortsAsc("OrderNo");
 
             var widgetList = widgetService.GetWidgetByCatalog(oCriteria);
-            IList<Widget> widgetlists = new List<Widget>();
+            IList<Widget> widgetsWithTemplate = new List<Widget>();
             for (int i = 0; i < widgetList.Length; i++)
             {
                 var widget = widgetService.GetEntityWithLob(widgetList[i].WidgetId, new string[] { "TemplateContent" });
-                widgetlists.Add(widget);
+                widgetsWithTemplate.Add(widget);
                 widget = null;
             }
-            return widgetlists;
+            return widgetsWithTemplate;
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace VALRELIO.Portal.Controllers
             try
             {
                 IWidgetService widgetService = ServiceFactory.GetService<IWidgetService>();
-                return widgetService.GetEntityWithLob(Convert.ToInt64(WidgetID), new string[] { "TemplateContent" });
+                return widgetService.GetEntityWithLob(WidgetID, new string[] { "TemplateContent" });
             }
             catch (Exception err)
             {
@@ -180,8 +180,7 @@ namespace VALRELIO.Portal.Controllers
         public Widget GetWidgetSetting(long WidgetID)
         {
             IWidgetService widgetService = ServiceFactory.GetService<IWidgetService>();
-            Widget widget = widgetService.GetEntityWithLob(Convert.ToInt64(WidgetID), new string[] { "DefaultSettings" });
-            return widget;
+            return widgetService.GetEntityWithLob(WidgetID, new string[] { "DefaultSettings" });
         }
 
         #region 增删改

@@ -57,7 +57,7 @@ namespace VALRELIO.Portal.Services
 				OrgFrameConfig config;
 				foreach (Dept dept in deptList)
 				{
-					config = this.getOFCByOrg(dept.DeptId);
+					config = this.getOrgFrameConfigByDept(dept.DeptId);
 
 					if (config == null)
 					{ 
@@ -85,7 +85,7 @@ namespace VALRELIO.Portal.Services
 			OrgFrameConfig config;
 			foreach (OrgFrameConfig oc in entityArray)
 			{
-				config = this.getOFCByOrg(oc.Dept.DeptId);
+				config = this.getOrgFrameConfigByDept(oc.Dept.DeptId);
 				if (config == null)
 				{
 					config = new OrgFrameConfig();
@@ -109,14 +109,14 @@ namespace VALRELIO.Portal.Services
 		/// </summary>
 		/// <param name="deptId">机构Id</param>
 		/// <returns>框架配置对象</returns>
-		private OrgFrameConfig getOFCByOrg(long deptId)
+		private OrgFrameConfig getOrgFrameConfigByDept(long deptId)
 		{
 			if (deptId <= 0) { return null; }
 
 			Criteria crit = new Criteria();
-			Org.Entities.Dept ct = new Org.Entities.Dept();
-			ct.DeptId = deptId;
-			Filter filter = Filter.New("Dept", OperatorType.Equal, ct);
+			Org.Entities.Dept dept = new Org.Entities.Dept();
+			dept.DeptId = deptId;
+			Filter filter = Filter.New("Dept", OperatorType.Equal, dept);
 			crit.SetFilter(filter);
  
 			List<OrgFrameConfig> ocList = this.GetEntityList(crit) as List<OrgFrameConfig>;
