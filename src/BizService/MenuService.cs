@@ -38,29 +38,25 @@ namespace VALRELIO.Portal.Services
         [Generated]
         Menu[] IMenuService.LoadList( Criteria criteria )
         {
-            Menu[] menus = LoadList( criteria );
-            return menus;
+            return LoadList( criteria );
         }
 
         [Generated]
         Menu IMenuService.Load( KeyCriteria<long> keyCriteria )
         {
-            Menu menu = Load( keyCriteria );
-            return menu;
+            return Load( keyCriteria );
         }
 
         [Generated]
         Menu IMenuService.Modify( Menu entity )
         {
-            Menu menu = Modify( entity );
-            return menu;
+            return Modify( entity );
         }
 
         [Generated]
         bool IMenuService.Delete( Menu entity )
         {
-            bool result = Delete( entity );
-            return result;
+            return Delete( entity );
         }
     }
 

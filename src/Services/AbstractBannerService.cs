@@ -31,29 +31,25 @@ namespace VALRELIO.Portal.Services
         [GeneratedAttribute]
         Banner[] IBannerService.LoadList(Criteria criteria)
         {
-            Banner[] result = LoadList(criteria);
-            return result;
+            return LoadList(criteria);
         }
 
         [GeneratedAttribute]
         Banner IBannerService.Load(KeyCriteria<long> keyCriteria)
         {
-            Banner result = Load(keyCriteria);
-            return result;
+            return Load(keyCriteria);
         }
 
         [GeneratedAttribute]
         bool IBannerService.Delete(Banner entity)
         {
-            bool result = Delete(entity);
-            return result;
+            return Delete(entity);
         }
 
         [GeneratedAttribute]
         Banner IBannerService.Modify(Banner entity)
         {
-            Banner result = Modify(entity);
-            return result;
+            return Modify(entity);
         }
     }
 }

@@ -24,15 +24,13 @@ namespace VALRELIO.Portal.Services
         [GeneratedAttribute]
         VALRELIO.Portal.Entities.Column IColumnService.GetColumnByPageIDOrder(long PageId, int OrderNo)
         {
-            VALRELIO.Portal.Entities.Column result = GetColumnByPageIDOrder(PageId, OrderNo);
-            return result;
+            return GetColumnByPageIDOrder(PageId, OrderNo);
         }
 
         [GeneratedAttribute]
         int IColumnService.DeleteColumnByFilter(Filter filter)
         {
-            int result = DeleteColumnByFilter(filter);
-            return result;
+            return DeleteColumnByFilter(filter);
         }
     }
 }

@@ -43,43 +43,37 @@ namespace VALRELIO.Portal.Services
         [Generated]
         Widget[] IWidgetService.GetWidgetsByTypeId(long widtypeid)
         {
-			Widget[] result = GetWidgetsByTypeId(widtypeid); 
-			return result;
+			return GetWidgetsByTypeId(widtypeid);
         }
 
         [Generated]
 		IPagedList<Widget> IWidgetService.GetPageListWidgets(Criteria criteria,int PageIndex,int PageSize)
 		{
-			IPagedList<Widget> result = GetPageListWidgets(criteria,PageIndex,PageSize); 
-			return result;
+			return GetPageListWidgets(criteria,PageIndex,PageSize);
         }
 
         [Generated]
 		Widget[] IWidgetService.GetWidgetByCatalog(Criteria criteria)
 		{
-			Widget[] result = GetWidgetByCatalog(criteria); 
-			return result;
+			return GetWidgetByCatalog(criteria);
         }
 
         [Generated]
 		Widget IWidgetService.GetWidget(long WidgetID)
 		{
-			Widget result = GetWidget(WidgetID); 
-			return result;
+			return GetWidget(WidgetID);
         }
 
         [Generated]
 		Widget[] IWidgetService.GetUsedWidgetByCatalog(Criteria criteria)
 		{
-			Widget[] result = GetUsedWidgetByCatalog(criteria); 
-			return result;
+			return GetUsedWidgetByCatalog(criteria);
         }
 
         [Generated]
 		long IWidgetService.InsertWidget(Widget oWidget)
 		{
-			long result = InsertWidget(oWidget); 
-			return result;
+			return InsertWidget(oWidget);
         }
 
         [Generated]

@@ -15,7 +15,7 @@ namespace VALRELIO.Portal.Utils {
 	internal static class @PortalPageSQLUtils {
 	
 		/// <summary>
-        /// 对应GTP.Portal.PortalPageSQL.selectPortalPageInfo的通用静态方法
+        /// 对应VALRELIO.Portal.PortalPageSQL.selectPortalPageInfo的通用静态方法
 		/// </summary>
 		[Generated]
 		internal static IList<VALRELIO.Portal.Entities.SimplePageInfo> selectPortalPageInfo(long menuItemID,long frameID,string @dsName = "default") {

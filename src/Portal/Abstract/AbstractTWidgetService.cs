@@ -35,15 +35,13 @@ namespace VALRELIO.Portal.Services
     [Generated]
     long ITWidgetService.AddTWidget(TWidget tWidget)
     {
-      long result = this.AddTWidget(tWidget);
-      return result;
+      return this.AddTWidget(tWidget);
     }
 
     [Generated]
     long ITWidgetService.EditTWidget(TWidget tWidget)
     {
-      long result = this.EditTWidget(tWidget);
-      return result;
+      return this.EditTWidget(tWidget);
     }
 
     [Generated]
@@ -61,22 +59,19 @@ namespace VALRELIO.Portal.Services
     [Generated]
     TWidget[] ITWidgetService.GetAllTWidget(Criteria criteria)
     {
-      TWidget[] result = this.GetAllTWidget(criteria);
-      return result;
+      return this.GetAllTWidget(criteria);
     }
 
     [Generated]
     TWidget[] ITWidgetService.GetUseredTWidgets(Criteria criteria)
     {
-      TWidget[] result = this.GetUseredTWidgets(criteria);
-      return result;
+      return this.GetUseredTWidgets(criteria);
     }
 
     [Generated]
     TWidget ITWidgetService.GetTWidget(string Tcode)
     {
-      TWidget result = this.GetTWidget(Tcode);
-      return result;
+      return this.GetTWidget(Tcode);
     }
   }
 }

@@ -29,22 +29,19 @@ namespace VALRELIO.Portal.Services
     [Generated]
     BaseDTO IUserDefDefineService.SetUserDefaultFrame(long frameId, long deptId)
     {
-      BaseDTO result = this.SetUserDefaultFrame(frameId, deptId);
-      return result;
+      return this.SetUserDefaultFrame(frameId, deptId);
     }
 
     [Generated]
     UserDefDefine IUserDefDefineService.GetDefaultDFD(User usr)
     {
-      UserDefDefine result = this.GetDefaultDFD(usr);
-      return result;
+      return this.GetDefaultDFD(usr);
     }
 
     [Generated]
     BaseDTO IUserDefDefineService.SetUserDefaultLayout(string layoutName)
     {
-      BaseDTO result = this.SetUserDefaultLayout(layoutName);
-      return result;
+      return this.SetUserDefaultLayout(layoutName);
     }
   }
 }

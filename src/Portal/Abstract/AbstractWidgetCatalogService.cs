@@ -31,22 +31,19 @@ namespace VALRELIO.Portal.Services
     [Generated]
     WidgetCatalog[] IWidgetCatalogService.GetWidgetCatalogs(Criteria criteria)
     {
-      WidgetCatalog[] result = this.GetWidgetCatalogs(criteria);
-      return result;
+      return this.GetWidgetCatalogs(criteria);
     }
 
     [Generated]
     WidgetCatalog IWidgetCatalogService.GetWidgetCatalog(KeyCriteria<long> keycriteria)
     {
-      WidgetCatalog result = this.GetWidgetCatalog(keycriteria);
-      return result;
+      return this.GetWidgetCatalog(keycriteria);
     }
 
     [Generated]
     long IWidgetCatalogService.InsertWidgetCatalog(WidgetCatalog oWidgetCatalog)
     {
-      long result = this.InsertWidgetCatalog(oWidgetCatalog);
-      return result;
+      return this.InsertWidgetCatalog(oWidgetCatalog);
     }
 
     [Generated]

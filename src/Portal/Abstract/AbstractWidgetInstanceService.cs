@@ -33,15 +33,13 @@ namespace VALRELIO.Portal.Services
     [Generated]
     string IWidgetInstanceService.GetWidgetInstanceName(long instanceId)
     {
-      string result = this.GetWidgetInstanceName(instanceId);
-      return result;
+      return this.GetWidgetInstanceName(instanceId);
     }
 
     [Generated]
     WidgetInstance[] IWidgetInstanceService.GetWidgetInstancesByColumnID(long ColumnID)
     {
-      WidgetInstance[] result = this.GetWidgetInstancesByColumnID(ColumnID);
-      return result;
+      return this.GetWidgetInstancesByColumnID(ColumnID);
     }
 
     [Generated]
@@ -59,15 +57,13 @@ namespace VALRELIO.Portal.Services
     [Generated]
     string IWidgetInstanceService.OperationInfo()
     {
-      string result = this.OperationInfo();
-      return result;
+      return this.OperationInfo();
     }
 
     [Generated]
     int IWidgetInstanceService.DeleteWidgetInstanceByFilter(Filter filter)
     {
-      int result = this.DeleteWidgetInstanceByFilter(filter);
-      return result;
+      return this.DeleteWidgetInstanceByFilter(filter);
     }
   }
 }

@@ -19,18 +19,15 @@ namespace VALRELIO.Portal.Services {
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         LayoutColumn[] ILayoutColumnService.GetlayoutColumnByLayout(decimal layoutid) {
-            LayoutColumn[] retVal = this.GetlayoutColumnByLayout(layoutid);
-            return retVal;
+            return this.GetlayoutColumnByLayout(layoutid);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         bool ILayoutColumnService.RemoveByLayoutId(long layoutId) {
-            bool retVal = this.RemoveByLayoutId(layoutId);
-            return retVal;
+            return this.RemoveByLayoutId(layoutId);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         int ILayoutColumnService.DeleteColumnByFilter(Filter filter) {
-            int retVal = this.DeleteColumnByFilter(filter);
-            return retVal;
+            return this.DeleteColumnByFilter(filter);
         }
     }
 }

@@ -32,23 +32,19 @@ namespace VALRELIO.Portal.Services {
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         Frame[] IFrameService.LoadList(Criteria criteria, int type) {
-            Frame[] retVal = this.LoadList(criteria, type);
-            return retVal;
+            return this.LoadList(criteria, type);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         Frame IFrameService.Load(KeyCriteria<long> keyCriteria) {
-            Frame retVal = this.Load(keyCriteria);
-            return retVal;
+            return this.Load(keyCriteria);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         Frame IFrameService.Modify(Frame entity) {
-            Frame retVal = this.Modify(entity);
-            return retVal;
+            return this.Modify(entity);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         bool IFrameService.Delete(Frame entity) {
-            bool retVal = this.Delete(entity);
-            return retVal;
+            return this.Delete(entity);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         void IFrameService.ModifyMenu(Frame entity, long menuID) {
@@ -60,13 +56,11 @@ namespace VALRELIO.Portal.Services {
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         Frame IFrameService.Copy(Frame entity) {
-            Frame retVal = this.Copy(entity);
-            return retVal;
+            return this.Copy(entity);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         ModuleMenuItemMappingDTO[] IFrameService.GetMenuItemByModule(long FrameID, long[] ModuleIDs) {
-            ModuleMenuItemMappingDTO[] retVal = this.GetMenuItemByModule(FrameID, ModuleIDs);
-            return retVal;
+            return this.GetMenuItemByModule(FrameID, ModuleIDs);
         }
     }
 }

@@ -30,28 +30,23 @@ namespace VALRELIO.Portal.Services {
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         Layout[] ILayoutService.GetAllLayout(Criteria criteria) {
-            Layout[] retVal = this.GetAllLayout(criteria);
-            return retVal;
+            return this.GetAllLayout(criteria);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         Layout[] ILayoutService.GetLayout(Criteria criteria) {
-            Layout[] retVal = this.GetLayout(criteria);
-            return retVal;
+            return this.GetLayout(criteria);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         Layout[] ILayoutService.GetIsUserLayouts(Criteria criteria) {
-            Layout[] retVal = this.GetIsUserLayouts(criteria);
-            return retVal;
+            return this.GetIsUserLayouts(criteria);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         Layout ILayoutService.GetSortLayout(KeyCriteria<long> keycriteria) {
-            Layout retVal = this.GetSortLayout(keycriteria);
-            return retVal;
+            return this.GetSortLayout(keycriteria);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         long ILayoutService.InsertLayout(Layout info) {
-            long retVal = this.InsertLayout(info);
-            return retVal;
+            return this.InsertLayout(info);
         }
         [VALRELIO.Runtime.Core.Loaders.Generated()]
         void ILayoutService.EditLayout(Layout info) {

@@ -93,29 +93,25 @@ namespace VALRELIO.Portal.Services
 		[GeneratedAttribute]
 		VALRELIO.Portal.Entities.FastMenuItem[] IFastMenuItemService.GetFastMenuItem (VALRELIO.Runtime.Biz.Query.Criteria criteria, long frameId, long usrId, long deptId)
 		{
-			VALRELIO.Portal.Entities.FastMenuItem[] result = GetFastMenuItem(criteria, frameId, usrId, deptId);
-					return result;
+			return GetFastMenuItem(criteria, frameId, usrId, deptId);
 		} 
 
 		[GeneratedAttribute]
 		VALRELIO.Portal.Biz.DTO.MenuDTO IFastMenuItemService.LoadFastMenu (long frameId, long deptId)
 		{
-			VALRELIO.Portal.Biz.DTO.MenuDTO result = LoadFastMenu(frameId, deptId);
-					return result;
+			return LoadFastMenu(frameId, deptId);
 		} 
 
 		[GeneratedAttribute]
 		VALRELIO.Portal.Biz.DTO.MenuDTO IFastMenuItemService.ModifyFastMenu (VALRELIO.Portal.Biz.DTO.MenuDTO dto, long deptId)
 		{
-			VALRELIO.Portal.Biz.DTO.MenuDTO result = ModifyFastMenu(dto, deptId);
-					return result;
+			return ModifyFastMenu(dto, deptId);
 		} 
 
 		[GeneratedAttribute]
 		VALRELIO.Portal.Biz.DTO.FastMenuItemDTO IFastMenuItemService.AddFastMenuItem (long menuItemId, long frameId, long deptId)
 		{
-			VALRELIO.Portal.Biz.DTO.FastMenuItemDTO result = AddFastMenuItem(menuItemId, frameId, deptId);
-					return result;
+			return AddFastMenuItem(menuItemId, frameId, deptId);
 		} 
 
 		[GeneratedAttribute]

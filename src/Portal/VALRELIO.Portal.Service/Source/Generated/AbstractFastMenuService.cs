@@ -58,8 +58,7 @@ namespace VALRELIO.Portal.Services
 		[GeneratedAttribute]
 		VALRELIO.Portal.Entities.FastMenu IFastMenuService.GetFastMenu (VALRELIO.Runtime.Biz.Query.Criteria criteria, long frameId, long usrId, long deptId)
 		{
-			VALRELIO.Portal.Entities.FastMenu result = GetFastMenu(criteria, frameId, usrId, deptId);
-					return result;
+			return GetFastMenu(criteria, frameId, usrId, deptId);
 		} 
 		
 		#endregion

@@ -26,8 +26,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		VALRELIO.Portal.Entities.Module IModuleService.GetModule(long moduleId) 
 		{
-			VALRELIO.Portal.Entities.Module ret = GetModule(moduleId);
-			return ret;
+			return GetModule(moduleId);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -36,8 +35,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		long IModuleService.AddModule(VALRELIO.Portal.Entities.Module module) 
 		{
-			long ret = AddModule(module);
-			return ret;
+			return AddModule(module);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -55,8 +53,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		int IModuleService.DeleteModule(long moduleId) 
 		{
-			int ret = DeleteModule(moduleId);
-			return ret;
+			return DeleteModule(moduleId);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -74,8 +71,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		bool IModuleService.MoveModule(long moduleId, long categoryId) 
 		{
-			bool ret = MoveModule(moduleId, categoryId);
-			return ret;
+			return MoveModule(moduleId, categoryId);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -84,8 +80,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		VALRELIO.Portal.Entities.Module IModuleService.GetModuleByCode(string moduleCode) 
 		{
-			VALRELIO.Portal.Entities.Module ret = GetModuleByCode(moduleCode);
-			return ret;
+			return GetModuleByCode(moduleCode);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -94,8 +89,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		int IModuleService.DeleteModuleByCode(string moduleCode) 
 		{
-			int ret = DeleteModuleByCode(moduleCode);
-			return ret;
+			return DeleteModuleByCode(moduleCode);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -104,8 +98,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		bool IModuleService.RegistModule(string bizFullCode, string moduleCode, string moduleName, string url, string description, bool IsSyncMenu) 
 		{
-			bool ret = RegistModule(bizFullCode, moduleCode, moduleName, url, description, IsSyncMenu);
-			return ret;
+			return RegistModule(bizFullCode, moduleCode, moduleName, url, description, IsSyncMenu);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -114,8 +107,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		bool IModuleService.IsExistModule(string moduleCode) 
 		{
-			bool ret = IsExistModule(moduleCode);
-			return ret;
+			return IsExistModule(moduleCode);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -124,8 +116,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		int IModuleService.ChangeModuleStatus(string moduleCode, bool IsUsed) 
 		{
-			int ret = ChangeModuleStatus(moduleCode, IsUsed);
-			return ret;
+			return ChangeModuleStatus(moduleCode, IsUsed);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -134,8 +125,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		IList<VALRELIO.Portal.Services.ModuleService.ModuleTreeData> IModuleService.QueryNodeByFilter(long pId, string fullCode, int queryLevel) 
 		{
-			IList<VALRELIO.Portal.Services.ModuleService.ModuleTreeData> ret = QueryNodeByFilter(pId, fullCode, queryLevel);
-			return ret;
+			return QueryNodeByFilter(pId, fullCode, queryLevel);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]

@@ -22,8 +22,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		VALRELIO.Portal.Entities.OrgFrameConfig[] IOrgFrameConfigService.Load(long pId) 
 		{
-			VALRELIO.Portal.Entities.OrgFrameConfig[] ret = Load(pId);
-			return ret;
+			return Load(pId);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]

@@ -21,8 +21,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		VALRELIO.Portal.Entities.PortalPage IPortalPageService.GetPortPage(decimal MenuItemID, decimal FrameID) 
 		{
-			VALRELIO.Portal.Entities.PortalPage ret = GetPortPage(MenuItemID, FrameID);
-			return ret;
+			return GetPortPage(MenuItemID, FrameID);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
@@ -40,8 +39,7 @@ namespace VALRELIO.Portal.Services
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		VALRELIO.Portal.Entities.PortalPage[] IPortalPageService.ClonePortalPage(VALRELIO.Portal.Entities.PortalPage sourcepage) 
 		{
-			VALRELIO.Portal.Entities.PortalPage[] ret = ClonePortalPage(sourcepage);
-			return ret;
+			return ClonePortalPage(sourcepage);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
