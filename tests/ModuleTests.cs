@@ -226,8 +226,8 @@ namespace Tests
             Assert.True(service.RegistModule(Notice, "r", "通知", "http://oa/r", "d", true));
             Assert.True(service.RegistModule(Notice, "r2", "通知", "/r2", "d", true));
             Module r = service.GetModuleByCode("r");
-            Assert.Equal(new object[] { 2L, 5L, true, r.ModuleId }, new object[] { r.ModuleType.ModuleTypeID, r.ModuleCategory.ID, service.IsExistModule("r"), Menu1Items().Single(i => i.Name == "通知").Module.ModuleId });
-            Assert.False(service.IsExistModule("nope"));
+            Assert.Equal(new object[] { 2L, 5L, true, r.ModuleId }, new object[] { r.ModuleType.ModuleTypeID, r.ModuleCategory.ID, service.IsExistMoudle("r"), Menu1Items().Single(i => i.Name == "通知").Module.ModuleId });
+            Assert.False(service.IsExistMoudle("nope"));
 
             List<MenuItem> items = Menu1Items();
             Assert.Equal(new[] { "平台", "平台.办公", "平台.办公.通知公告" }, items.Where(i => i.IsCategory).Select(i => i.FullCode.Replace("$1", "")).OrderBy(c => c));

@@ -115,7 +115,7 @@ namespace VALRELIO.Portal.Services
 				/// GeneratedID:e7b1843e-539d-4f7d-80a9-d4b664dce0aa
 				[Transaction(TransactionType.Supports)]
 					[GeneratedAttribute]
-        bool IsExistModule(string moduleCode);
+        bool IsExistMoudle(string moduleCode);
 		
 				/// <summary>
 				/// 改变模块的状态

@@ -105,13 +105,13 @@ namespace VALRELIO.Portal.Services
 		protected abstract bool RegistModule(string bizFullCode, string moduleCode, string moduleName, string url, string description, bool IsSyncMenu);
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
-		bool IModuleService.IsExistModule(string moduleCode) 
+		bool IModuleService.IsExistMoudle(string moduleCode) 
 		{
-			return IsExistModule(moduleCode);
+			return IsExistMoudle(moduleCode);
 		}
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
-		protected abstract bool IsExistModule(string moduleCode);
+		protected abstract bool IsExistMoudle(string moduleCode);
 		
 		[VALRELIO.Runtime.Core.Loaders.Generated]
 		int IModuleService.ChangeModuleStatus(string moduleCode, bool IsUsed) 

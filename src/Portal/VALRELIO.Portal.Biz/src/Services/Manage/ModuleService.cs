@@ -175,7 +175,7 @@ namespace VALRELIO.Portal.Services
 			}
 		}
 
-		protected override bool IsExistModule(string moduleCode)
+		protected override bool IsExistMoudle(string moduleCode)
 		{
 			VALRELIO.Portal.Entities.Module module = this.GetModuleByCode(moduleCode);
 			if (module != null)
